@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class AGTopMenuFullCamera : MonoBehaviour {
+public class AGTopMenuFullCamera : AGTopMenu {
 	
 	
 	
@@ -16,8 +16,6 @@ public class AGTopMenuFullCamera : MonoBehaviour {
 	
 	public GameObject homeButton;
 	public GameObject worldButton;
-	
-	public GameObject childImage;
 	
 	void Awake() {
 		
