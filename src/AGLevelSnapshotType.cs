@@ -1,0 +1,7 @@
+/// <summary>
+/// How a level's thresholds are given when its stats are saved.
+/// </summary>
+public enum AGLevelSnapshotType
+{
+	K_Percentage
+}
