@@ -46,10 +46,12 @@ namespace UnityEngine
 				failure = (e.InnerException ?? e).Message;
 			}
 		}
+		/// <summary>Finishes the request within the frame that waits on it, so runs don't depend on the machine's speed.</summary>
+		internal bool Wait () { Finish (); return true; }
 		public bool isDone { get { return request.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { if (!isDone) return null; Finish (); return failure; } }
-		public byte[] bytes { get { request.Wait (); Finish (); return body; } }
+		public byte[] bytes { get { Finish (); return body; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString (bytes); } }
 		public Texture2D texture { get { Texture2D t = new Texture2D (2, 2); t.LoadImage (bytes); return t; } }
 		public void Dispose () { }
