@@ -99,4 +99,40 @@ public class MenuTests
 		Object.Destroy (Run.Find ("HomeButton"));
 		Assert.Contains ("application quit", run.Do ("wait 0.1", "key Escape"));
 	}
+
+	[Fact]
+	public void ThePortraitMenusGoHomeOnATapToTheDashboardOnALongPressAndTurnTheScreenOnPause ()
+	{
+		Run run = Start ("TopMenuPortrait");
+		string[] pause = run.Do ("pause");
+		Assert.Contains ("screen orientation: LandscapeLeft", pause);
+		Assert.Contains ("saveStudyTime", ChildSpy.Calls);
+		Assert.Contains ("screen orientation: Portrait", run.Do ("resume"));
+		run.Do ("hold 758 1110 2.2");
+		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
+		Assert.Contains ("scene loaded: HomeScreen", run.Do ("tap 758 1110"));
+		run = Start ("TopMenuPortraitAdjustHeight");
+		run.Do ("hold 750 1092 2.2");
+		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
+		Assert.Contains ("scene loaded: HomeScreen", run.Do ("tap 750 1092"));
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void AButtonShowsItsHighlightWhilePressedOnItsOwnOrItsParentsCollider ()
+	{
+		Run run = Start ();
+		AGIAPMenu menu = Object.FindObjectOfType<AGIAPMenu> ();
+		run.Do ("down 1140 100");
+		Assert.Equal ("RemoveAdsSelected", menu.removeAds.renderer.material.mainTexture.name);
+		Assert.Equal (Color.grey, Run.Find ("RemoveAdsIcon").renderer.material.color);
+		run.Do ("move 1150 100");
+		Assert.Equal ("RemoveAds", menu.removeAds.renderer.material.mainTexture.name);
+		Assert.Equal (Color.white, Run.Find ("RemoveAdsIcon").renderer.material.color);
+		run.Do ("up 1150 100", "down 940 100");
+		Assert.Equal (Color.grey, menu.restorePurchases.renderer.material.color);
+		Assert.Equal (Color.white, Run.Find ("RemoveAdsIcon").renderer.material.color);
+		run.Do ("up 940 100");
+		Assert.Equal (Color.white, menu.restorePurchases.renderer.material.color);
+	}
 }

@@ -11,6 +11,8 @@ public static class HomeScreenScene
 	static void Build ()
 	{
 		Prefabs ();
+		// The home screen is landscape, also after a portrait game.
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		Camera camera = MainCamera (new Vector3 (0, 0, -1000), 400);
 		AGTopMenuFullCamera topMenu = camera.gameObject.AddComponent<AGTopMenuFullCamera> ();
 		// The top menu lays the buttons out; their textures come from the paths it loads.
