@@ -135,4 +135,95 @@ public class MenuTests
 		run.Do ("up 940 100");
 		Assert.Equal (Color.white, menu.restorePurchases.renderer.material.color);
 	}
+
+	[Fact]
+	public void RemoveAdsAsksThePasscodeThenThePurchaseAndOnlyABoughtProductRemovesTheAds ()
+	{
+		Run run = Start (ads: true);
+		Assert.DoesNotContain (run.Do (RemoveAds), e => e.StartsWith ("purchase"));
+		Assert.NotNull (Run.Find ("PasscodePrefab(Clone)"));
+		// A wrong passcode clears what was entered and completes nothing.
+		Assert.Empty (run.Do ("tap 740 300", "tap 740 300", "tap 740 300", "tap 740 300"));
+		Assert.Equal ("", Run.Find ("PasscodeText").GetComponent<TextMesh> ().text);
+		string[] paid = run.Do (Passcode1234);
+		Assert.Contains ("purchase asked: remove_ads", paid);
+		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
+		// The billing stand-in answers unpaid: the menu and the banner stay.
+		Assert.Empty (run.Do ("wait 1.1"));
+		Assert.NotNull (Run.Find ("IAPMenu"));
+		AndroidPlugin.PurchasedProducts.Add ("remove_ads");
+		run.Do (Restore);
+		string[] bought = run.Do (Passcode1234.Concat (new[] { "wait 1.1" }).ToArray ());
+		Assert.Contains ("banner ad removed: network 0 id banner-1", bought);
+		Assert.Null (Run.Find ("IAPMenu"));
+		Assert.False (AGGameSeparate.EnableAdMob);
+		// Bought, the menu removes itself on the next home screen.
+		run.Do ("load HomeScreen", "wait 0.1");
+		Assert.Null (Run.Find ("IAPMenu"));
+	}
+
+	[Fact]
+	public void WithThePasscodeDisabledRemoveAdsAndTheStoreButtonActAtOnce ()
+	{
+		Run run = Start ();
+		AGGameSeparate.DisablePasscode = true;
+		Assert.Contains ("purchase asked: remove_ads", run.Do (RemoveAds));
+		Assert.Contains ("open URL: https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", run.Do (Store));
+		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
+	}
+
+	[Fact]
+	public void TheStoreButtonOpensTheStoreOnlyForAPressAndReleaseOnItAfterThePasscode ()
+	{
+		Run run = Start ();
+		run.Do ("down 140 100", "move 400 300", "up 400 300", "down 400 300", "move 140 100", "up 140 100");
+		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
+		run.Do (Store);
+		Assert.Empty (run.Do (Passcode1234.Take (3).ToArray ()));
+		Assert.Equal ("***", Run.Find ("PasscodeText").GetComponent<TextMesh> ().text);
+		string[] opened = run.Do (Passcode1234.Last ());
+		Assert.StartsWith ("analytics event: Marketing Banner / Banner Clicked / Banner / 1", opened [0]);
+		Assert.Equal ("open URL: https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", opened.Last ());
+	}
+
+	[Fact]
+	public void ASubscriptionPopupShowsItsArtAndTheDefaultStoreLinkWhileOpenAndClosesOnATap ()
+	{
+		Run run = Start ();
+		AGGameSeparate.homeBannerURL = "https://apps.example/home";
+		AGSubscriptionPopup.ShowSubscriptionPop (AGGameIndex.k_ShapePond);
+		AGSubscriptionPopup.ShowSubscriptionPop (AGBookIndex.k_Book_BedTime);
+		AGSubscriptionPopup.ShowSubscriptionPopForVideos (AGGameIndex.k_Video_Intro);
+		AGSubscriptionPopup.ShowSubscriptionBenefitsPop ();
+		run.Do ("wait 0.1");
+		Assert.Equal (new[] { "UI_CompleteDorvoriaAppPopup", "UI_CompleteDorvoriaAppPopup_Book", "UI_CompleteDorvoriaAppPopup_Video", "none" },
+			Object.FindObjectsOfType<AGSubscriptionPopup> ().Select (p => p.popupContainer.renderer.material.mainTexture == null ? "none" : p.popupContainer.renderer.material.mainTexture.name));
+		Assert.Equal ("https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", AGGameSeparate.storeURL);
+		run.Do ("tap 640 400");
+		Assert.Equal (3, Object.FindObjectsOfType<AGSubscriptionPopup> ().Length);
+		run.Do ("tap 640 400", "tap 640 400", "tap 640 400");
+		Assert.Empty (Object.FindObjectsOfType<AGSubscriptionPopup> ());
+		Assert.Equal ("https://apps.example/home", AGGameSeparate.storeURL);
+	}
+
+	[Fact]
+	public void BannersFollowTheNetworkInterstitialsComeEveryIntervalAndASceneLoadHidesTheBanner ()
+	{
+		Run run = Start (ads: true);
+		Assert.Contains ("banner ad shown: network 0 id banner-1 position 1", Run.All);
+		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkMdotM;
+		AGAndroidSDKController.MdotMAppId = "mdotm-1";
+		AGGameSeparate.interstitialNetwork = AGAdNetwork.AGAdNetworkVungle;
+		AGAndroidSDKController.VungleId = "vungle-1";
+		AGGameSeparate.InterstitialGameTime = 5;
+		string[] load = run.Do ("load HomeScreen", "wait 0.1");
+		Assert.Contains ("banner ad removed: network 0 id banner-1", load);
+		Assert.Contains ("banner ad shown: network 2 id mdotm-1 position 1", load);
+		Assert.Equal (new[] { "interstitial ad shown: network 3 id vungle-1", "interstitial ad shown: network 3 id vungle-1" }, run.Do ("wait 5", "wait 5"));
+		// AdColony gives no banner; with ads off nothing is shown.
+		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkAdColony;
+		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 0.1"), e => e.StartsWith ("banner ad shown"));
+		AGGameSeparate.EnableAdMob = false;
+		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 6"), e => e.Contains (" ad "));
+	}
 }
