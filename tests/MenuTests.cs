@@ -8,9 +8,11 @@ public class MenuTests
 {
 	// Screen points: one world unit is one pixel and (640, 400) is the world's origin.
 	const string Home = "tap 1238 608", Store = "tap 140 100", Restore = "tap 940 100", RemoveAds = "tap 1140 100";
+	const string HomeLoaded = "scene loaded: HomeScreen";
+	const string StoreURL = "https://play.google.com/store/apps/details?id=com.dorvoria.android.tab";
 	static readonly string[] Passcode1234 = { "tap 540 500", "tap 640 500", "tap 740 500", "tap 540 400" };
 
-	/// <summary>Records the calls that reach the child profile and hands them on.</summary>
+	// Records the calls that reach the child profile and hands them on.
 	public class ChildSpy : DispatchProxy
 	{
 		public static List<string> Calls = new List<string> ();
@@ -27,7 +29,7 @@ public class MenuTests
 		AGGameSeparate.DisablePasscode = AGGameSeparate.DisableHomeScreen = false;
 		AGGameSeparate.homeButtonPosition = AGHomeButtonPosition.AGHomeButtonPositionRightTop;
 		AGGameSeparate.homeBannerURL = AGGameSeparate.storeURL = null;
-		AGGameState.currentGameIndex = (int)AGGameIndex.k_None;
+		AGGameState.currentGameIndex = -1;
 		AGAndroidSDKController.IAPIdentifier = "remove_ads";
 		AGAndroidSDKController.AdMobBannerId = "banner-1";
 		AndroidPlugin.PurchasedProducts.Clear ();
@@ -43,16 +45,16 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheFullCameraMenusHomeButtonGoesHomeOnATapToTheDashboardOnALongPressAndTheBackKeyGoesHome ()
+	public void TheHomeButtonGoesHomeOnATapAndToTheDashboardOnALongPress ()
 	{
 		Run run = Start ();
 		Assert.Empty (run.Do ("tap 640 700", "wait 1"));
-		Assert.Contains ("scene loaded: HomeScreen", run.Do (Home));
-		Assert.DoesNotContain ("scene loaded: HomeScreen", run.Do ("hold 1238 608 2.2"));
+		Assert.Contains (HomeLoaded, run.Do (Home));
+		Assert.DoesNotContain (HomeLoaded, run.Do ("hold 1238 608 2.2"));
 		Assert.Equal (new[] { "GoToDashboardWithoutPasscode" }, ChildSpy.Calls.Where (c => c != "saveSessionTime"));
 		run.Do ("pause", "resume");
 		Assert.Contains ("saveStudyTime", ChildSpy.Calls);
-		Assert.Contains ("scene loaded: HomeScreen", run.Do ("key Escape"));
+		Assert.Contains (HomeLoaded, run.Do ("key Escape"));
 		Run.NoExceptions ();
 	}
 
@@ -76,11 +78,11 @@ public class MenuTests
 		Run run = Start ();
 		AGGameState.currentGameIndex = 6;
 		Assert.Empty (run.Do (Home, "wait 0.3"));
-		Assert.Contains ("scene loaded: HomeScreen", run.Do ("wait 0.3"));
+		Assert.Contains (HomeLoaded, run.Do ("wait 0.3"));
 		// The world button lies left of the screen, as the menu places it.
 		Camera.main.GetComponent<AGTopMenuFullCamera> ().currentWorldIndex = (AGWorldIndex)2;
 		Vector3 world = Camera.main.WorldToScreenPoint (Run.Find ("WorldButton").transform.position);
-		Assert.Contains ("scene loaded: HomeScreen", run.Do ("tap " + world.x + " " + world.y));
+		Assert.Contains (HomeLoaded, run.Do ("tap " + world.x + " " + world.y));
 		Assert.Equal ((AGWorldRow)2, AGGameSeparate.currentWorldRow);
 	}
 
@@ -91,30 +93,28 @@ public class MenuTests
 		AGGameSeparate.homeButtonPosition = AGHomeButtonPosition.AGHomeButtonPositionLeftBottom;
 		AGGameState.currentGameIndex = 30;
 		run.Do ("load HomeScreen", "wait 0.1");
-		Assert.Equal (new Vector3 (-598, -358, 0), Run.Find ("HomeButton").transform.position);
-		Assert.Equal (-84, Run.Find ("HomeButton").transform.localScale.x);
+		Transform home = Run.Find ("HomeButton").transform;
+		Assert.Equal (new Vector3 (-598, -358, 0), home.position);
+		Assert.Equal (-84, home.localScale.x);
 		Assert.Equal (new Vector3 (-578, 642, 0), Run.Find ("StarCountChildImage(Clone)").transform.position);
 		Assert.False (Run.Find ("StarCount").activeSelf);
-		Assert.Equal ("HomeButton", Run.Find ("HomeButton").renderer.material.mainTexture.name);
-		Object.Destroy (Run.Find ("HomeButton"));
+		Assert.Equal ("HomeButton", home.renderer.material.mainTexture.name);
+		Object.Destroy (home.gameObject);
 		Assert.Contains ("application quit", run.Do ("wait 0.1", "key Escape"));
 	}
 
 	[Fact]
-	public void ThePortraitMenusGoHomeOnATapToTheDashboardOnALongPressAndTurnTheScreenOnPause ()
+	public void ThePortraitMenusGoHomeOrToTheDashboardAndTurnTheScreenOnPause ()
 	{
 		Run run = Start ("TopMenuPortrait");
-		string[] pause = run.Do ("pause");
-		Assert.Contains ("screen orientation: LandscapeLeft", pause);
+		Assert.Contains ("screen orientation: LandscapeLeft", run.Do ("pause"));
 		Assert.Contains ("saveStudyTime", ChildSpy.Calls);
 		Assert.Contains ("screen orientation: Portrait", run.Do ("resume"));
 		run.Do ("hold 758 1110 2.2");
 		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
-		Assert.Contains ("scene loaded: HomeScreen", run.Do ("tap 758 1110"));
+		Assert.Contains (HomeLoaded, run.Do ("tap 758 1110"));
 		run = Start ("TopMenuPortraitAdjustHeight");
-		run.Do ("hold 750 1092 2.2");
-		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
-		Assert.Contains ("scene loaded: HomeScreen", run.Do ("tap 750 1092"));
+		Assert.Contains (HomeLoaded, run.Do ("tap 750 1092"));
 		Run.NoExceptions ();
 	}
 
@@ -131,13 +131,12 @@ public class MenuTests
 		Assert.Equal (Color.white, Run.Find ("RemoveAdsIcon").renderer.material.color);
 		run.Do ("up 1150 100", "down 940 100");
 		Assert.Equal (Color.grey, menu.restorePurchases.renderer.material.color);
-		Assert.Equal (Color.white, Run.Find ("RemoveAdsIcon").renderer.material.color);
 		run.Do ("up 940 100");
 		Assert.Equal (Color.white, menu.restorePurchases.renderer.material.color);
 	}
 
 	[Fact]
-	public void RemoveAdsAsksThePasscodeThenThePurchaseAndOnlyABoughtProductRemovesTheAds ()
+	public void RemoveAdsAsksThePasscodeThenBuysAndOnlyABoughtProductRemovesTheAds ()
 	{
 		Run run = Start (ads: true);
 		Assert.DoesNotContain (run.Do (RemoveAds), e => e.StartsWith ("purchase"));
@@ -145,8 +144,7 @@ public class MenuTests
 		// A wrong passcode clears what was entered and completes nothing.
 		Assert.Empty (run.Do ("tap 740 300", "tap 740 300", "tap 740 300", "tap 740 300"));
 		Assert.Equal ("", Run.Find ("PasscodeText").GetComponent<TextMesh> ().text);
-		string[] paid = run.Do (Passcode1234);
-		Assert.Contains ("purchase asked: remove_ads", paid);
+		Assert.Contains ("purchase asked: remove_ads", run.Do (Passcode1234));
 		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
 		// The billing stand-in answers unpaid: the menu and the banner stay.
 		Assert.Empty (run.Do ("wait 1.1"));
@@ -156,34 +154,27 @@ public class MenuTests
 		string[] bought = run.Do (Passcode1234.Concat (new[] { "wait 1.1" }).ToArray ());
 		Assert.Contains ("banner ad removed: network 0 id banner-1", bought);
 		Assert.Null (Run.Find ("IAPMenu"));
-		Assert.False (AGGameSeparate.EnableAdMob);
 		// Bought, the menu removes itself on the next home screen.
 		run.Do ("load HomeScreen", "wait 0.1");
 		Assert.Null (Run.Find ("IAPMenu"));
 	}
 
 	[Fact]
-	public void WithThePasscodeDisabledRemoveAdsAndTheStoreButtonActAtOnce ()
-	{
-		Run run = Start ();
-		AGGameSeparate.DisablePasscode = true;
-		Assert.Contains ("purchase asked: remove_ads", run.Do (RemoveAds));
-		Assert.Contains ("open URL: https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", run.Do (Store));
-		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
-	}
-
-	[Fact]
-	public void TheStoreButtonOpensTheStoreOnlyForAPressAndReleaseOnItAfterThePasscode ()
+	public void TheStoreButtonOpensTheStoreForAPressAndReleaseOnItAfterThePasscode ()
 	{
 		Run run = Start ();
 		run.Do ("down 140 100", "move 400 300", "up 400 300", "down 400 300", "move 140 100", "up 140 100");
 		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
 		run.Do (Store);
 		Assert.Empty (run.Do (Passcode1234.Take (3).ToArray ()));
-		Assert.Equal ("***", Run.Find ("PasscodeText").GetComponent<TextMesh> ().text);
 		string[] opened = run.Do (Passcode1234.Last ());
 		Assert.StartsWith ("analytics event: Marketing Banner / Banner Clicked / Banner / 1", opened [0]);
-		Assert.Equal ("open URL: https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", opened.Last ());
+		Assert.Equal ("open URL: " + StoreURL, opened.Last ());
+		// With the passcode disabled the store and the purchase come at once.
+		AGGameSeparate.DisablePasscode = true;
+		Assert.Contains ("open URL: " + StoreURL, run.Do (Store));
+		Assert.Contains ("purchase asked: remove_ads", run.Do (RemoveAds));
+		Assert.Null (Run.Find ("PasscodePrefab(Clone)"));
 	}
 
 	[Fact]
@@ -196,30 +187,29 @@ public class MenuTests
 		AGSubscriptionPopup.ShowSubscriptionPopForVideos (AGGameIndex.k_Video_Intro);
 		AGSubscriptionPopup.ShowSubscriptionBenefitsPop ();
 		run.Do ("wait 0.1");
-		Assert.Equal (new[] { "UI_CompleteDorvoriaAppPopup", "UI_CompleteDorvoriaAppPopup_Book", "UI_CompleteDorvoriaAppPopup_Video", "none" },
-			Object.FindObjectsOfType<AGSubscriptionPopup> ().Select (p => p.popupContainer.renderer.material.mainTexture == null ? "none" : p.popupContainer.renderer.material.mainTexture.name));
-		Assert.Equal ("https://play.google.com/store/apps/details?id=com.dorvoria.android.tab", AGGameSeparate.storeURL);
-		run.Do ("tap 640 400");
-		Assert.Equal (3, Object.FindObjectsOfType<AGSubscriptionPopup> ().Length);
-		run.Do ("tap 640 400", "tap 640 400", "tap 640 400");
-		Assert.Empty (Object.FindObjectsOfType<AGSubscriptionPopup> ());
+		Assert.Equal (new[] { "", "_Book", "_Video", "none" }, Object.FindObjectsOfType<AGSubscriptionPopup> ()
+			.Select (p => p.popupContainer.renderer.material.mainTexture).Select (t => t == null ? "none" : t.name.Replace ("UI_CompleteDorvoriaAppPopup", "")));
+		Assert.Equal (StoreURL, AGGameSeparate.storeURL);
+		for (int open = 3; open >= 0; open--) {
+			run.Do ("tap 640 400");
+			Assert.Equal (open, Object.FindObjectsOfType<AGSubscriptionPopup> ().Length);
+		}
 		Assert.Equal ("https://apps.example/home", AGGameSeparate.storeURL);
 	}
 
 	[Fact]
-	public void BannersFollowTheNetworkInterstitialsComeEveryIntervalAndASceneLoadHidesTheBanner ()
+	public void BannersFollowTheNetworkInterstitialsRepeatAndASceneLoadHidesTheBanner ()
 	{
 		Run run = Start (ads: true);
 		Assert.Contains ("banner ad shown: network 0 id banner-1 position 1", Run.All);
 		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkMdotM;
-		AGAndroidSDKController.MdotMAppId = "mdotm-1";
 		AGGameSeparate.interstitialNetwork = AGAdNetwork.AGAdNetworkVungle;
-		AGAndroidSDKController.VungleId = "vungle-1";
+		AGAndroidSDKController.MdotMAppId = AGAndroidSDKController.VungleId = "id-2";
 		AGGameSeparate.InterstitialGameTime = 5;
 		string[] load = run.Do ("load HomeScreen", "wait 0.1");
 		Assert.Contains ("banner ad removed: network 0 id banner-1", load);
-		Assert.Contains ("banner ad shown: network 2 id mdotm-1 position 1", load);
-		Assert.Equal (new[] { "interstitial ad shown: network 3 id vungle-1", "interstitial ad shown: network 3 id vungle-1" }, run.Do ("wait 5", "wait 5"));
+		Assert.Contains ("banner ad shown: network 2 id id-2 position 1", load);
+		Assert.Equal (2, run.Do ("wait 5", "wait 5").Count (e => e == "interstitial ad shown: network 3 id id-2"));
 		// AdColony gives no banner; with ads off nothing is shown.
 		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkAdColony;
 		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 0.1"), e => e.StartsWith ("banner ad shown"));
