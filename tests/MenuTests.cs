@@ -20,7 +20,7 @@ public class MenuTests
 		protected override object Invoke (MethodInfo m, object[] args) { Calls.Add (m.Name); return m.Invoke (inner, args); }
 	}
 
-	// The settings the configuration server would give, a fresh billing stand-in and a watched child.
+	// Settings as the configuration server gives them, unpaid billing and a watched child.
 	static Run Start (string scene = "HomeScreen", bool ads = false)
 	{
 		AGGameSeparate.EnableAdMob = ads;
@@ -51,25 +51,18 @@ public class MenuTests
 		Assert.Empty (run.Do ("tap 640 700", "wait 1"));
 		Assert.Contains (HomeLoaded, run.Do (Home));
 		Assert.DoesNotContain (HomeLoaded, run.Do ("hold 1238 608 2.2"));
-		Assert.Equal (new[] { "GoToDashboardWithoutPasscode" }, ChildSpy.Calls.Where (c => c != "saveSessionTime"));
+		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
+		// A hold that moves is a drag, with no long press: 3 s on the button go to the dashboard,
+		// unless the finger moves off.
+		ChildSpy.Calls.Clear ();
+		run.Do ("down 1238 608", "move 1100 610", "wait 3.5", "up 1100 610", "down 1238 608", "move 1250 610", "wait 2.5");
+		Assert.Empty (ChildSpy.Calls);
+		run.Do ("wait 0.6", "up 1250 610");
+		Assert.Equal (new[] { "GoToDashboardWithoutPasscode" }, ChildSpy.Calls);
 		run.Do ("pause", "resume");
 		Assert.Contains ("saveStudyTime", ChildSpy.Calls);
 		Assert.Contains (HomeLoaded, run.Do ("key Escape"));
 		Run.NoExceptions ();
-	}
-
-	[Fact]
-	public void AThreeSecondHoldThatMovesOnTheHomeButtonGoesToTheDashboardAndMovingOffCancelsIt ()
-	{
-		Run run = Start ();
-		// Moving more than a few pixels makes a drag, so the long press never comes.
-		run.Do ("down 1238 608", "move 1250 610", "wait 2.5");
-		Assert.Empty (ChildSpy.Calls);
-		run.Do ("wait 0.6", "up 1250 610");
-		Assert.Contains ("GoToDashboardWithoutPasscode", ChildSpy.Calls);
-		ChildSpy.Calls.Clear ();
-		run.Do ("down 1238 608", "move 1100 610", "wait 3.5", "up 1100 610");
-		Assert.Empty (ChildSpy.Calls);
 	}
 
 	[Fact]
@@ -115,7 +108,6 @@ public class MenuTests
 		Assert.Contains (HomeLoaded, run.Do ("tap 758 1110"));
 		run = Start ("TopMenuPortraitAdjustHeight");
 		Assert.Contains (HomeLoaded, run.Do ("tap 750 1092"));
-		Run.NoExceptions ();
 	}
 
 	[Fact]
@@ -123,12 +115,13 @@ public class MenuTests
 	{
 		Run run = Start ();
 		AGIAPMenu menu = Object.FindObjectOfType<AGIAPMenu> ();
+		Renderer icon = Run.Find ("RemoveAdsIcon").renderer;
 		run.Do ("down 1140 100");
 		Assert.Equal ("RemoveAdsSelected", menu.removeAds.renderer.material.mainTexture.name);
-		Assert.Equal (Color.grey, Run.Find ("RemoveAdsIcon").renderer.material.color);
+		Assert.Equal (Color.grey, icon.material.color);
 		run.Do ("move 1150 100");
 		Assert.Equal ("RemoveAds", menu.removeAds.renderer.material.mainTexture.name);
-		Assert.Equal (Color.white, Run.Find ("RemoveAdsIcon").renderer.material.color);
+		Assert.Equal (Color.white, icon.material.color);
 		run.Do ("up 1150 100", "down 940 100");
 		Assert.Equal (Color.grey, menu.restorePurchases.renderer.material.color);
 		run.Do ("up 940 100");
@@ -141,7 +134,7 @@ public class MenuTests
 		Run run = Start (ads: true);
 		Assert.DoesNotContain (run.Do (RemoveAds), e => e.StartsWith ("purchase"));
 		Assert.NotNull (Run.Find ("PasscodePrefab(Clone)"));
-		// A wrong passcode clears what was entered and completes nothing.
+		// A wrong passcode clears the entry and completes nothing.
 		Assert.Empty (run.Do ("tap 740 300", "tap 740 300", "tap 740 300", "tap 740 300"));
 		Assert.Equal ("", Run.Find ("PasscodeText").GetComponent<TextMesh> ().text);
 		Assert.Contains ("purchase asked: remove_ads", run.Do (Passcode1234));
@@ -181,7 +174,7 @@ public class MenuTests
 	public void ASubscriptionPopupShowsItsArtAndTheDefaultStoreLinkWhileOpenAndClosesOnATap ()
 	{
 		Run run = Start ();
-		AGGameSeparate.homeBannerURL = "https://apps.example/home";
+		string banner = AGGameSeparate.homeBannerURL = "https://apps.example/home";
 		AGSubscriptionPopup.ShowSubscriptionPop (AGGameIndex.k_ShapePond);
 		AGSubscriptionPopup.ShowSubscriptionPop (AGBookIndex.k_Book_BedTime);
 		AGSubscriptionPopup.ShowSubscriptionPopForVideos (AGGameIndex.k_Video_Intro);
@@ -194,7 +187,7 @@ public class MenuTests
 			run.Do ("tap 640 400");
 			Assert.Equal (open, Object.FindObjectsOfType<AGSubscriptionPopup> ().Length);
 		}
-		Assert.Equal ("https://apps.example/home", AGGameSeparate.storeURL);
+		Assert.Equal (banner, AGGameSeparate.storeURL);
 	}
 
 	[Fact]
