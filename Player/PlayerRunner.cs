@@ -17,7 +17,7 @@ public class PlayerRunner
 	}
 
 	/// <summary>Runs when --online is given, before the scene loads (the configuration server's start).</summary>
-	public static Action OnlineStart;
+	public static Action OnlineStart = () => WWW.proxy = new System.Net.WebProxy (ConfigurationServer.Start ());
 
 	public static PlayerRunner Start (Options options)
 	{

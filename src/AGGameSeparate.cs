@@ -82,23 +82,23 @@ public class AGGameSeparate
 		ArrayList finalRows=new ArrayList();
 		Hashtable myRow=(Hashtable)_allRows[i];
 		
-		// A Books row goes first; a game row goes second, behind row 0.
+		// A Books row goes first; a game row goes second, behind row 0 (row 0 itself stays first).
 		if(myRow["worldName"].Equals("Books")){
 			myRow=sortBookRow(myRow);
 			
 		}else{
 			Hashtable mainRow=(Hashtable)_allRows[0];
-			finalRows.Add(mainRow);
+			if(i!=0) finalRows.Add(mainRow);
 			myRow=sortGameRow(myRow);
 		}
 		
 		finalRows.Add(myRow);
 		
 		
-		// Row i is removed before row 0 so the earlier index still points at the right row; with i
-		// equal to 0, row 0 is removed twice and a different row is lost.
+		// Row i is removed before row 0 so the earlier index still points at the right row; row 0
+		// is removed only where it was placed already.
 		_allRows.RemoveAt(i);
-		_allRows.RemoveAt(0);
+		if(finalRows.Count>1) _allRows.RemoveAt(0);
 		finalRows.AddRange(_allRows);
 		
 		return finalRows;
