@@ -75,6 +75,14 @@ public class IckyHalloween : MonoBehaviour
 	{
 		
 	}
+	void OnEnable()
+	{
+		FingerGestures.OnFingerTap += fingerGestureTap;
+	}
+	void OnDisable()
+	{
+		FingerGestures.OnFingerTap -= fingerGestureTap;
+	}
 	
 	  private const float MIN_OLLY_POS = -8.0f;
 	  private const float MAX_OLLY_POS = 8.0f;

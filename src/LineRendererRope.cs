@@ -39,7 +39,7 @@ public class LineRendererRope : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        
+        line = gameObject.GetComponent<LineRenderer>();
     }
 
     // Update is called once per frame

@@ -12,6 +12,7 @@ public class SSS_SoundManager : MonoBehaviour {
 	public AudioSource sfx_Source;
 
 	public List<AudioClip> currentClips;	
+	bool delayedSoundPending;
 	
 	// Update is called once per frame
 	void Update ()
@@ -20,7 +21,7 @@ public class SSS_SoundManager : MonoBehaviour {
 		{
 			// Clearing the finished clip is what lets playWithDelay accept a new sound once the
 			// previous one is over.
-			if(!sfx_Source.isPlaying)
+			if(!sfx_Source.isPlaying && !delayedSoundPending)
 			{
 				sfx_Source.clip = null;
 			}
@@ -101,7 +102,9 @@ public class SSS_SoundManager : MonoBehaviour {
 			soundMng.sfx_Source = soundMng.AddAudio(null, false, false, 1);
 		}
 		soundMng.sfx_Source.clip = _clip;
+		soundMng.delayedSoundPending = true;
 		yield return new WaitForSeconds(delay);
+		soundMng.delayedSoundPending = false;
 		soundMng.sfx_Source.Play();
 	}
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	[AttributeUsage (AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage (AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent (Type t) { } }
+	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public readonly Type m_Type0; public RequireComponent (Type t) { m_Type0 = t; } }
 	[AttributeUsage (AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu (string m) { } }
 	[AttributeUsage (AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute (float a, float b) { } }
@@ -126,6 +126,8 @@ namespace UnityEngine
 
 		public Component AddComponent (Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes (typeof (RequireComponent), true))
+				if (GetComponent (r.m_Type0) == null) AddComponent (r.m_Type0);
 			Component c = (Component)Activator.CreateInstance (type, true);
 			c.owner = this;
 			components.Add (c);

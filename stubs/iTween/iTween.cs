@@ -57,7 +57,9 @@ public class iTween : MonoBehaviour
 		foreach (iTween old in target.GetComponents<iTween> ()) if (old.type == type) old.Halt ();
 		iTween t = target.AddComponent<iTween> ();
 		t.type = type;
-		t.args = args;
+		// Keys are read without regard to case ("easeType" and "easetype" alike).
+		t.args = new Hashtable ();
+		foreach (DictionaryEntry e in args) t.args [e.Key is string ? ((string)e.Key).ToLowerInvariant () : e.Key] = e.Value;
 		t.Configure ();
 	}
 
