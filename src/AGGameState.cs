@@ -79,28 +79,10 @@ public class AGGameState
 		Debug.Log("star from "+_position+", stars: "+child.getStarCount());
 	}
 
-	public static int GetAsInt(System.Object theObject)
-	{
-	    if (theObject == null )
-	        return 0;
-	
-	    else if ((theObject).GetType() == typeof(int))
-	        return (int) theObject;
-	
-	    else if ((theObject).GetType() == typeof(long))
-	        return (int)(long) theObject;
-	
-	    else if ((theObject).GetType() == typeof(float))
-	        return (int)(float) theObject;
-	
-	    else if ((theObject).GetType() == typeof(double))
-	        return (int)(double) theObject;
-	
-	    else if ((theObject).GetType() == typeof(string))
-	        return int.Parse((string)theObject);
-	
-	    else
-	        return (int) theObject;
+	// A number of any type (JSON gives doubles, plists longs) or a numeric string, cut to an int; null is 0.
+	public static int GetAsInt(System.Object theObject){
+		if(theObject==null) return 0;
+		return (int)Convert.ToDouble(theObject,System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	//////// CHILD PROFILE

@@ -16,6 +16,7 @@ public class StartTests
 		AGGameSeparate.currentBookIndex = AGBookIndex.k_None;
 		AGGameSeparate.currentWorldRow = AGWorldRow.k_IckyWorld;
 		AGGameSeparate.LockAppDays = 300;
+		AGGameSeparate.HasOBBFile = false;
 		AGGameSeparate.bannerNetwork = AGAdNetwork.None;
 		AGModuleSessionTime.CurrentModuleName = null;
 		Application.bundleIdentifier = "com.example.app";
@@ -31,6 +32,22 @@ public class StartTests
 		Assert.Contains ("scene loaded: HomeScreen", effects);
 		Assert.Equal (DateTime.Now.Year, PlayerPrefs.GetInt ("AGStartYear"));
 		Assert.DoesNotContain (effects, e => e.StartsWith ("POST"));
+	}
+
+	[Fact]
+	public void AMissingExpansionFileIsAskedForAndCheckedAgainOnResume ()
+	{
+		FreshApp ();
+		AGGameSeparate.HasOBBFile = true;
+		Run run = new Run ("InitialScreen");
+		string[] effects = run.Do ("wait 1");
+		Assert.Contains (effects, e => e.StartsWith ("expansion file download asked"));
+		Assert.DoesNotContain ("scene loaded: HomeScreen", effects);
+		string dir = GooglePlayDownloader.GetExpansionFilePath ();
+		Directory.CreateDirectory (dir);
+		File.WriteAllBytes (Path.Combine (dir, "main.1.0.com.example.app.obb"), new byte[1]);
+		Assert.Contains ("scene loaded: HomeScreen", run.Do ("pause", "resume", "wait 1"));
+		AGGameSeparate.HasOBBFile = false;
 	}
 
 	[Fact]
