@@ -24,9 +24,10 @@ public class AGGameState
 		}
 	}
 
-	// A game's scene is named after its index without the "k_", e.g. CircusWorld_TracingLines.
+	// A game's scene is the game's name: its index without the "k_" and the world, e.g. TracingLines.
 	public static string sceneNameForGame(AGGameIndex _gameIndex){
-		return _gameIndex.ToString().Substring(2);
+		string name=_gameIndex.ToString().Substring(2);
+		return name.Contains("_") ? name.Substring(name.IndexOf('_')+1) : name;
 	}
 
 	//////// GAME FLOW

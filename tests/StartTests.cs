@@ -56,7 +56,7 @@ public class StartTests
 		FreshApp ();
 		AGGameSeparate.DisableHomeScreen = true;
 		Run run = new Run ("InitialScreen");
-		Assert.Contains ("scene loaded: IckyWorld_DressUp", run.Do ("wait 1"));
+		Assert.Contains ("scene loaded: DressUp", run.Do ("wait 1"));
 
 		// Started 301 days ago with 300 lock days: the selection is reset and the home screen comes.
 		FreshApp ();
@@ -83,7 +83,7 @@ public class StartTests
 		Assert.Contains ("POST http://config.example/webrequest", effects);
 		Assert.Contains ("configuration server: settings for com.example.app", effects);
 		Assert.Contains ("analytics session: UA-000000-1 Learnplay 1.0", effects);
-		Assert.Contains ("scene loaded: IckyWorld_DressUp", effects);
+		Assert.Contains ("scene loaded: DressUp", effects);
 		Assert.True (AGGameSeparate.DisableHomeScreen);
 		Assert.Equal (AGAdNetwork.AGAdNetworkMdotM, AGGameSeparate.bannerNetwork);
 		Assert.Equal (AGAdNetwork.AGAdNetworkAdColony, AGGameSeparate.interstitialNetwork);
@@ -146,10 +146,10 @@ public class StartTests
 		Run run = new Run ("InitialScreen");
 		run.Do ("wait 1");
 		AGGameState.loadNextGameInLoop (AGGameIndex.k_CircusWorld_TracingLines);
-		Assert.Contains ("scene loaded: CircusWorld_TracingLowerCase", run.Do ("wait 0.1"));
+		Assert.Contains ("scene loaded: TracingLowerCase", run.Do ("wait 0.1"));
 		Assert.Equal ((int)AGGameIndex.k_CircusWorld_TracingLowerCase, AGGameState.currentGameIndex);
 		AGGameState.loadNextGameInLoop (AGGameIndex.k_Video_SingAlongSong);
-		Assert.Contains ("scene loaded: BeeWorld_Picnic", run.Do ("wait 0.1"));
+		Assert.Contains ("scene loaded: Picnic", run.Do ("wait 0.1"));
 	}
 
 	[Fact]
