@@ -7,7 +7,7 @@ using System.Linq;
 //AGGameState moves the app between its screens and games, keeps session time for them, and hands
 //the games' reports to the child profile
 //
-public class AGGameState
+public static class AGGameState
 {
 	// The current game as an int, so the top menus can compare it with game numbers.
 	public static int currentGameIndex=(int)AGGameIndex.k_None;
