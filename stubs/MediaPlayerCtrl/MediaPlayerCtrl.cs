@@ -16,7 +16,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 		fileName = strFileName;
 		playing = false;
 		position = 0;
-		EngineHost.Effect ("video load " + fileName);
+		EngineHost.Effect ("video load " + fileName + " on " + gameObject.name);
 	}
 
 	public void Play ()
@@ -24,14 +24,14 @@ public class MediaPlayerCtrl : MonoBehaviour
 		position = GetSeekPosition ();
 		since = Time.time;
 		playing = true;
-		EngineHost.Effect ("video play " + fileName + " from " + position + " ms");
+		EngineHost.Effect ("video play " + fileName + " on " + gameObject.name + " from " + position + " ms");
 	}
 
 	public void Pause ()
 	{
 		position = GetSeekPosition ();
 		playing = false;
-		EngineHost.Effect ("video pause " + fileName + " at " + position + " ms");
+		EngineHost.Effect ("video pause " + fileName + " on " + gameObject.name + " at " + position + " ms");
 	}
 
 	public void SetVolume (float fVolume) { volume = fVolume; }
@@ -45,6 +45,6 @@ public class MediaPlayerCtrl : MonoBehaviour
 	{
 		position = iSeek;
 		since = Time.time;
-		EngineHost.Effect ("video seek " + fileName + " to " + iSeek + " ms");
+		EngineHost.Effect ("video seek " + fileName + " on " + gameObject.name + " to " + iSeek + " ms");
 	}
 }
