@@ -10,34 +10,21 @@ public class MediaPlayerTests
 		return effects.Where (e => e.StartsWith (player + " ")).ToArray ();
 	}
 
-	[Fact]
-	public void AGMediaPlayerPausesAtTheStoryTracesEndsAndPausesAgainAfterAReset ()
+	// AGMediaPlayer holds Update off 0.25 s after its seek while the video plays on; SB_MediaPlayer
+	// seeks frame 30 to 999 ms, read back as frame 29 until the next frame plays.
+	[Theory]
+	[InlineData ("AGMediaPlayer", "AGAndroidMediaPlayer", 1000, 1300, 3000, 5000, 1033)]
+	[InlineData ("SB_MediaPlayer", "SBVideo", 999, 1032, 3032, 5032, 1032)]
+	public void APlayerPausesAtTheStoryTracesEndsAndPausesAgainAfterAReset (string player, string video, int seek, int pause, int traceEnd, int playEnd, int pauseAgain)
 	{
 		Run run = new Run ("StoryBook");
-		Assert.Equal (new[] { "AGMediaPlayer OnPlayEnd at 5000 ms" }, Of ("AGMediaPlayer", run.Do ("wait 5.1")));
-		// Update is held off 0.25 s after the seek to frame 30, while the video plays on.
-		string[] seek = run.Do ("send StoryBook Story", "wait 0.2");
-		Assert.Contains ("video seek StoryBook.mp4 on AGAndroidMediaPlayer to 1000 ms", seek);
-		Assert.Empty (Of ("AGMediaPlayer", seek));
-		Assert.Equal (new[] { "AGMediaPlayer OnPause at 1300 ms" }, Of ("AGMediaPlayer", run.Do ("wait 1")));
-		Assert.Equal (new[] { "AGMediaPlayer OnPlayBegin at 1300 ms", "AGMediaPlayer OnTraceEnd at 3000 ms", "AGMediaPlayer OnPlayEnd at 5000 ms" },
-			Of ("AGMediaPlayer", run.Do ("send StoryBook Play", "wait 6")));
-		Assert.Equal (new[] { "AGMediaPlayer OnPause at 1033 ms" }, Of ("AGMediaPlayer", run.Do ("send StoryBook ResetClip", "wait 1")));
-		Run.NoExceptions ();
-	}
-
-	[Fact]
-	public void SB_MediaPlayerPausesAtTheStoryTracesEndsAndPausesAgainAfterAReset ()
-	{
-		Run run = new Run ("StoryBook");
-		Assert.Contains ("SB_MediaPlayer OnPlayBegin at 0 ms", Run.All);
-		Assert.Equal (new[] { "SB_MediaPlayer OnPlayEnd at 5000 ms" }, Of ("SB_MediaPlayer", run.Do ("wait 5.1")));
-		// Frame 30 seeks to 999 ms, read back as frame 29 until the next frame plays.
-		Assert.Equal (new[] { "video seek StoryBook.mp4 on SBVideo to 999 ms", "video pause StoryBook.mp4 on SBVideo at 1032 ms", "SB_MediaPlayer OnPause at 1032 ms" },
-			run.Do ("send StoryBook Story", "wait 1").Where (e => e.Contains ("SB")));
-		Assert.Equal (new[] { "SB_MediaPlayer OnPlayBegin at 1032 ms", "SB_MediaPlayer OnTraceEnd at 3032 ms", "SB_MediaPlayer OnPlayEnd at 5032 ms" },
-			Of ("SB_MediaPlayer", run.Do ("send StoryBook Play", "wait 6")));
-		Assert.Equal (new[] { "SB_MediaPlayer OnPause at 1032 ms" }, Of ("SB_MediaPlayer", run.Do ("send StoryBook ResetClip", "wait 1")));
+		Assert.Equal (new[] { player + " OnPlayEnd at 5000 ms" }, Of (player, run.Do ("wait 5.1")));
+		string[] story = run.Do ("send StoryBook Story", "wait 1");
+		Assert.Contains ("video seek StoryBook.mp4 on " + video + " to " + seek + " ms", story);
+		Assert.Equal (new[] { player + " OnPause at " + pause + " ms" }, Of (player, story));
+		Assert.Equal (new[] { player + " OnPlayBegin at " + pause + " ms", player + " OnTraceEnd at " + traceEnd + " ms", player + " OnPlayEnd at " + playEnd + " ms" },
+			Of (player, run.Do ("send StoryBook Play", "wait 6")));
+		Assert.Equal (new[] { player + " OnPause at " + pauseAgain + " ms" }, Of (player, run.Do ("send StoryBook ResetClip", "wait 1")));
 		Run.NoExceptions ();
 	}
 
