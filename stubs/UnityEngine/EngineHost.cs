@@ -45,6 +45,8 @@ namespace UnityEngine
 		/// <summary>Clears the scene, the time and the assets for a new run.</summary>
 		public static void Reset ()
 		{
+			// The old run's objects are gone: they equal null from now on.
+			foreach (GameObject g in scene) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			scene.Clear (); keepOnLoad.Clear (); pendingDestroy.Clear (); invokes.Clear (); coroutines.Clear ();
 			started.Clear (); awoken.Clear (); Effects.Clear (); loading = null; pendingLevel = null;
 			Resources.registry.Clear ();
