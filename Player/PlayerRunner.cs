@@ -124,6 +124,7 @@ public class PlayerRunner
 			} else if (r != null && r.sharedMaterial != null) {
 				Material m = r.sharedMaterial;
 				line += " texture=" + (m.mainTexture == null ? "none" : m.mainTexture.name) + " color=" + m.color;
+				if (m.mainTextureOffset != Vector2.zero) line += " offset=" + m.mainTextureOffset;
 			}
 		}
 		Console.WriteLine (line);

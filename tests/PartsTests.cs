@@ -64,4 +64,35 @@ public class PartsTests
 		string[] border = run.Do ("send Canvas FillBorder 0,0");
 		Assert.True (int.Parse (border [0].Split (' ') [2]) < 4096 - 150);
 	}
+
+	[Fact]
+	public void AFishKeepsItsFirstFrameUntilItShakesBetweenItsTwoFrames ()
+	{
+		Run run = new Run ("Fishes", seed: 2);
+		Material fish = Run.Find ("fish").renderer.sharedMaterial;
+		run.Do ("wait 0.3");
+		Vector2 first = fish.mainTextureOffset;
+		run.Do ("send Fish playShake", "wait 0.1");
+		Vector2 second = fish.mainTextureOffset;
+		Assert.NotEqual (first, second);
+		run.Do ("wait 0.1");
+		Assert.Equal (first, fish.mainTextureOffset);
+		run.Do ("send Fish stopShake", "wait 0.3");
+		Assert.Equal (first, fish.mainTextureOffset);
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void AStoneStartsDullAndShowsACrackAtSevenTenths ()
+	{
+		Run run = new Run ("Stones", seed: 2);
+		Assert.StartsWith ("Stone0", Run.Find ("Stone").renderer.sharedMaterial.mainTexture.name);
+		Assert.False (Run.Find ("Stone_Crack").activeSelf);
+		run.Do ("send Stone setCrackOnStones");
+		Material crack = Run.Find ("Stone_Crack").renderer.sharedMaterial;
+		Assert.StartsWith ("Stone-crack", crack.mainTexture.name);
+		Assert.Equal (0.7f, crack.color.a, 3);
+		run.Do ("send Stone setTextureWithLowOpacity 0.4");
+		Assert.Equal (0.4f, Run.Find ("Stone").renderer.sharedMaterial.color.a, 3);
+	}
 }
