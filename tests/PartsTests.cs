@@ -95,4 +95,23 @@ public class PartsTests
 		run.Do ("send Stone setTextureWithLowOpacity 0.4");
 		Assert.Equal (0.4f, Run.Find ("Stone").renderer.sharedMaterial.color.a, 3);
 	}
+
+	[Fact]
+	public void MatchingDataReadsALevelOrFallsBackToLevelOneAndMovesByTheThresholds ()
+	{
+		// Seed 14 picks level 4, which the data holds: its slots are 6 or 8.
+		Run run = new Run ("MatchingQuantities", seed: 14);
+		Assert.Contains ("level 4, type MQMatchingNumberToNumber, preview 1", Run.All);
+		string[] slots = run.Do ("send MatchingGame NextQuestion", "send MatchingGame NextQuestion", "send MatchingGame NextQuestion");
+		Assert.All (slots, s => Assert.Contains (s, new[] { "slots 6", "slots 8" }));
+		// No core manager is set, so no result is saved.
+		Assert.Equal (new[] { "result False" }, run.Do ("send MatchingGame Result 5,5"));
+		// Above the hard threshold the level goes to succeedHardGoto, below the easy one to failEasyGoto.
+		Assert.Contains ("level 6", run.Do ("send MatchingGame LevelComplete 0.9"));
+		Assert.Contains ("level 1", run.Do ("send MatchingGame LevelComplete 0.3"));
+
+		// Seed 1 picks level 6, which the data lacks: level 1's single slot count is used.
+		Run fallback = new Run ("MatchingQuantities", seed: 1);
+		Assert.Equal (new[] { "slots 4" }, fallback.Do ("send MatchingGame NextQuestion"));
+	}
 }
