@@ -114,4 +114,12 @@ public class PartsTests
 		Run fallback = new Run ("MatchingQuantities", seed: 1);
 		Assert.Equal (new[] { "slots 4" }, fallback.Do ("send MatchingGame NextQuestion"));
 	}
+
+	[Fact]
+	public void TheLevelLabelShowsTheLevelSetThroughIt ()
+	{
+		Run run = new Run ("CurrentLevel");
+		Assert.Equal (new[] { "current level 7" }, run.Do ("send LevelLabel SetLevel 7"));
+		Assert.Equal ("7", Run.Find ("LevelLabel").GetComponent<TextMesh> ().text);
+	}
 }
