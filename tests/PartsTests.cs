@@ -64,4 +64,62 @@ public class PartsTests
 		string[] border = run.Do ("send Canvas FillBorder 0,0");
 		Assert.True (int.Parse (border [0].Split (' ') [2]) < 4096 - 150);
 	}
+
+	[Fact]
+	public void AFishKeepsItsFirstFrameUntilItShakesBetweenItsTwoFrames ()
+	{
+		Run run = new Run ("Fishes", seed: 2);
+		Material fish = Run.Find ("fish").renderer.sharedMaterial;
+		run.Do ("wait 0.3");
+		Vector2 first = fish.mainTextureOffset;
+		run.Do ("send Fish playShake", "wait 0.1");
+		Vector2 second = fish.mainTextureOffset;
+		Assert.NotEqual (first, second);
+		run.Do ("wait 0.1");
+		Assert.Equal (first, fish.mainTextureOffset);
+		run.Do ("send Fish stopShake", "wait 0.3");
+		Assert.Equal (first, fish.mainTextureOffset);
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void AStoneStartsDullAndShowsACrackAtSevenTenths ()
+	{
+		Run run = new Run ("Stones", seed: 2);
+		Assert.StartsWith ("Stone0", Run.Find ("Stone").renderer.sharedMaterial.mainTexture.name);
+		Assert.False (Run.Find ("Stone_Crack").activeSelf);
+		run.Do ("send Stone setCrackOnStones");
+		Material crack = Run.Find ("Stone_Crack").renderer.sharedMaterial;
+		Assert.StartsWith ("Stone-crack", crack.mainTexture.name);
+		Assert.Equal (0.7f, crack.color.a, 3);
+		run.Do ("send Stone setTextureWithLowOpacity 0.4");
+		Assert.Equal (0.4f, Run.Find ("Stone").renderer.sharedMaterial.color.a, 3);
+	}
+
+	[Fact]
+	public void MatchingDataReadsALevelOrFallsBackToLevelOneAndMovesByTheThresholds ()
+	{
+		// Seed 14 picks level 4, which the data holds: its slots are 6 or 8.
+		Run run = new Run ("MatchingQuantities", seed: 14);
+		Assert.Contains ("level 4, type MQMatchingNumberToNumber, preview 1", Run.All);
+		string[] slots = run.Do ("send MatchingGame NextQuestion", "send MatchingGame NextQuestion", "send MatchingGame NextQuestion");
+		Assert.All (slots, s => Assert.Contains (s, new[] { "slots 6", "slots 8" }));
+		// No core manager is set, so no result is saved.
+		Assert.Equal (new[] { "result False" }, run.Do ("send MatchingGame Result 5,5"));
+		// Above the hard threshold the level goes to succeedHardGoto, below the easy one to failEasyGoto.
+		Assert.Contains ("level 6", run.Do ("send MatchingGame LevelComplete 0.9"));
+		Assert.Contains ("level 1", run.Do ("send MatchingGame LevelComplete 0.3"));
+
+		// Seed 1 picks level 6, which the data lacks: level 1's single slot count is used.
+		Run fallback = new Run ("MatchingQuantities", seed: 1);
+		Assert.Equal (new[] { "slots 4" }, fallback.Do ("send MatchingGame NextQuestion"));
+	}
+
+	[Fact]
+	public void TheLevelLabelShowsTheLevelSetThroughIt ()
+	{
+		Run run = new Run ("CurrentLevel");
+		Assert.Equal (new[] { "current level 7" }, run.Do ("send LevelLabel SetLevel 7"));
+		Assert.Equal ("7", Run.Find ("LevelLabel").GetComponent<TextMesh> ().text);
+	}
 }
