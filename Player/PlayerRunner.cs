@@ -17,7 +17,7 @@ public class PlayerRunner
 	}
 
 	/// <summary>Runs when --online is given, before the scene loads (the configuration server's start).</summary>
-	public static Action OnlineStart;
+	public static Action OnlineStart = () => WWW.proxy = new System.Net.WebProxy (ConfigurationServer.Start ());
 
 	public static PlayerRunner Start (Options options)
 	{
@@ -124,6 +124,7 @@ public class PlayerRunner
 			} else if (r != null && r.sharedMaterial != null) {
 				Material m = r.sharedMaterial;
 				line += " texture=" + (m.mainTexture == null ? "none" : m.mainTexture.name) + " color=" + m.color;
+				if (m.mainTextureOffset != Vector2.zero) line += " offset=" + m.mainTextureOffset;
 			}
 		}
 		Console.WriteLine (line);
