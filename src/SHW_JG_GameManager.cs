@@ -73,7 +73,15 @@ public class SHW_JG_GameManager : MonoBehaviour
 		_InterfaceObjects = _interfaceGameObject.GetComponent<SHW_JG_InterfaceObjects>();
 		//INIT Game manager for interfaceObjects
 		_InterfaceObjects.SetGameManager(this);
-		LoadLevel();
+		// The menu button reloads this scene with JigSawFromMenu set: the menu then picks the level.
+		if (PlayerPrefs.GetInt("JigSawFromMenu") == 1)
+		{
+			PlayerPrefs.SetInt("JigSawFromMenu", 0);
+			showMenu();
+		}
+		else
+			LoadLevel();
+		StartCoroutine(FlyingObjects());
 	}
 
 	public void showMenu()
@@ -137,6 +145,7 @@ public class SHW_JG_GameManager : MonoBehaviour
 			currentFlyingObject = (GameObject) Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource("JigSaw/FlyingObjects/Rocket/RocketPrefab"));
 			break;
 		}
+		StartCoroutine(FlyingObjects());
 
 	}
 	

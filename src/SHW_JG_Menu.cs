@@ -181,8 +181,7 @@ public class SHW_JG_Menu : MonoBehaviour
     public void OnScrollTap(ICC_ScrollLayer tempScrollLayer, GameObject tempObject)
     {
 
-        // Only fully opaque icons start a level, and the level loaded is
-        // parentManager.CurrentLevelNumber.
+        // Only fully opaque icons start a level, the one the icon stands for.
         if (tempObject==null || (tempObject != null && tempObject.renderer.material.color.a<1))
         {
             return;
@@ -193,7 +192,7 @@ public class SHW_JG_Menu : MonoBehaviour
             pagingIndicator2.SetActive(false);
 
         }
-        parentManager.LoadLevelWithNumber(parentManager.CurrentLevelNumber);
+        parentManager.LoadLevelWithNumber(_shapesArray.IndexOf(tempObject.name));
         _ChildImage.SetActive(true);
     }
 

@@ -46,6 +46,7 @@ public class SHW_JG_Sky : MonoBehaviour
 
 		audio.clip = backgroundSound;
 		audio.Play ();
+		Invoke("enableNightMode", 20);
     }
 
 	/// <summary>
