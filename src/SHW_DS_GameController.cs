@@ -258,7 +258,7 @@ public class SHW_DS_GameController : MonoBehaviour
     private void getDataForCurrentLevel()
     {
         createShape();
-        string[] imageIndex = new string[]{"01","02","03","04","05","06","07","08","09"};
+        string[] imageIndex = new string[]{"01","02","03","04","05","06","07","08","09","10"};
             
         int currentLevelPlayed = (dataManager.currentLevel - 1);
         shapeName = "Halloween";
