@@ -86,4 +86,77 @@ public class SenseOfQuantityTests
 		Assert.Contains ("play one shot Halloween_sfx_04_right on SOQ_SoundManager", run.Do (Drag (bus, Home (bus, true).transform.position)));
 		Run.NoExceptions ();
 	}
+
+	static GameObject[] Bubbles ()
+	{
+		return Named ("Bubble(Clone)");
+	}
+
+	static int Fishes (GameObject parent)
+	{
+		return Count (parent, "Purple_Cutefish_");
+	}
+
+	[Fact]
+	public void ABubbleWithTheBussCountRidesInAndTheNextQuestionComes ()
+	{
+		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
+		run.Do ("wait 1.5");
+		GameObject bus = Named ("SeaBusDriver") [0];
+		GameObject[] bubbles = Bubbles ();
+		GameObject right = bubbles.Single (b => Fishes (b) == Count (bus, "SeaBusSeat"));
+		string[] effects = run.Do (Drag (right.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0)).Append ("wait 0.1").ToArray ());
+		Assert.Contains ("play one shot Halloween_sfx_04_right on SOQ_SoundManager", effects);
+		Assert.Contains ("animator SeaBusDriver(Clone) trigger run", effects);
+		Assert.False (right);
+		Assert.Equal (Count (bus, "SeaBusSeat"), Fishes (bus));
+		// The bus leaves to the left, and then a new question brings a new bus and bubbles.
+		run.Do ("wait 1.5");
+		Assert.False (bus);
+		Assert.All (bubbles, b => Assert.False (b));
+		Assert.Single (Named ("SeaBusDriver"));
+		Assert.NotEmpty (Bubbles ());
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void AWrongCountGoesBackAndMaxQAttemptsRestartTheLevel ()
+	{
+		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
+		run.Do ("wait 1.5");
+		GameObject bus = Named ("SeaBusDriver") [0];
+		GameObject wrong = Bubbles ().First (b => Fishes (b) != Count (bus, "SeaBusSeat"));
+		Vector3 start = wrong.transform.position;
+		// Levels 1 and 2 (two and three bubbles) allow 3 attempts, level 3 (four bubbles) 4.
+		int maxQ = Bubbles ().Length == 4 ? 4 : 3;
+		for (int i = 1; i < maxQ; i++) {
+			string[] effects = run.Do (Drag (wrong.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0)).Append ("wait 0.6").ToArray ());
+			Assert.Contains ("play one shot Monster_sfx_02_wrong on SOQ_SoundManager", effects);
+			Assert.True (Vector3.Distance (start, wrong.transform.position) < 0.01f);
+			Assert.True (bus);
+		}
+		run.Do (Drag (wrong.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0)).Append ("wait 0.1").ToArray ());
+		Assert.False (bus);
+		Assert.False (wrong);
+		Assert.Single (Named ("SeaBusDriver"));
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void OnlyABubbleDropInTheBottomQuarterCounts ()
+	{
+		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
+		run.Do ("wait 4");
+		GameObject bus = Named ("SeaBusDriver") [0];
+		GameObject right = Bubbles ().Single (b => Fishes (b) == Count (bus, "SeaBusSeat"));
+		Vector3 start = right.transform.position;
+		// A drag that starts on the bus does nothing, nor one that ends above the bottom quarter.
+		Assert.Empty (run.Do (Drag (bus, new Vector3 (0, 300, 0)).Append ("wait 0.6").ToArray ()));
+		Assert.True (Vector3.Distance (new Vector3 (0, -300, -10), bus.transform.position) < 0.01f);
+		string[] effects = run.Do (Drag (right.transform.GetChild (0).gameObject, new Vector3 (0, -150, 0)).Append ("wait 0.6").ToArray ());
+		Assert.Equal (new string[] { "play one shot Halloween_sfx_01_tap on SOQ_SoundManager" }, effects);
+		Assert.True (Vector3.Distance (start, right.transform.position) < 0.01f);
+		Assert.Contains ("play one shot Halloween_sfx_04_right on SOQ_SoundManager", run.Do (Drag (right.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0))));
+		Run.NoExceptions ();
+	}
 }
