@@ -45,7 +45,9 @@ public class SenseOfQuantityTests
 		run.Do ("wait 3");
 		GameObject[] buses = Named ("SeaBusDriver");
 		Assert.Equal (new float[] { 90, 210 }, buses.Select (b => b.transform.position.y).OrderBy (y => y));
+		// Each bus stands at x 440 in its row with a fish on every seat.
 		Assert.All (buses, b => Assert.Equal (440, b.transform.position.x));
+		Assert.All (buses, b => Assert.Equal (Count (b, "SeaBusSeat"), Count (b, "SOQ_")));
 		GameObject bus = buses.First (b => Home (b, true) != null);
 		float row = bus.transform.position.y;
 		string[] effects = run.Do (Drag (bus, Home (bus, true).transform.position).Append ("wait 1.1").ToArray ());
@@ -74,7 +76,8 @@ public class SenseOfQuantityTests
 		run.Do ("wait 3");
 		GameObject bus = Named ("SeaBusDriver").First (b => Home (b, false) != null);
 		Vector3 stand = bus.transform.position;
-		string[] effects = run.Do (Drag (bus, Home (bus, false).transform.position).Append ("wait 0.5").ToArray ());
+		// A drag on a seat takes its bus.
+		string[] effects = run.Do (Drag (bus.transform.GetChild (0).gameObject, Home (bus, false).transform.position).Append ("wait 0.5").ToArray ());
 		Assert.Contains ("play one shot Monster_sfx_02_wrong on SOQ_SoundManager", effects);
 		Assert.True (Vector3.Distance (stand, bus.transform.position) < 0.01f);
 		// The driver's test refits the seats: each seat closes.
