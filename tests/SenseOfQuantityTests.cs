@@ -10,6 +10,14 @@ public class SenseOfQuantityTests
 		return EngineHost.SceneObjects ().Where (g => g.name.StartsWith (prefix)).ToArray ();
 	}
 
+	/// <summary>Starts the scene (seed 1) and lets it run, the buses in.</summary>
+	static Run Start (string scene, float seconds)
+	{
+		Run run = new Run (scene, seed: 1);
+		run.Do ("wait " + seconds.ToString (CultureInfo.InvariantCulture));
+		return run;
+	}
+
 	static int Count (GameObject parent, string prefix)
 	{
 		return parent.GetComponentsInChildren<Transform> ().Count (t => t.name.StartsWith (prefix));
@@ -41,8 +49,7 @@ public class SenseOfQuantityTests
 	[Fact]
 	public void BusesDeliveredToTheirHomesAreReplacedInTheirRowUntilANewQuestionLoads ()
 	{
-		Run run = new Run ("SenseOfQuantity", seed: 1);
-		run.Do ("wait 3");
+		Run run = Start ("SenseOfQuantity", 3);
 		GameObject[] buses = Named ("SeaBusDriver");
 		Assert.Equal (new float[] { 90, 210 }, buses.Select (b => b.transform.position.y).OrderBy (y => y));
 		// Each bus stands at x 440 in its row with a fish on every seat.
@@ -72,8 +79,7 @@ public class SenseOfQuantityTests
 	[Fact]
 	public void ABusDroppedOnAWrongHomeCountsAWrongAndGoesBackToItsStand ()
 	{
-		Run run = new Run ("SenseOfQuantity", seed: 1);
-		run.Do ("wait 3");
+		Run run = Start ("SenseOfQuantity", 3);
 		GameObject bus = Named ("SeaBusDriver").First (b => Home (b, false) != null);
 		Vector3 stand = bus.transform.position;
 		// A drag on a seat takes its bus.
@@ -103,8 +109,7 @@ public class SenseOfQuantityTests
 	[Fact]
 	public void ABubbleWithTheBussCountRidesInAndTheNextQuestionComes ()
 	{
-		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
-		run.Do ("wait 1.5");
+		Run run = Start ("SenseOfQuantityGrouping", 1.5f);
 		GameObject bus = Named ("SeaBusDriver") [0];
 		GameObject[] bubbles = Bubbles ();
 		GameObject right = bubbles.Single (b => Fishes (b) == Count (bus, "SeaBusSeat"));
@@ -125,8 +130,7 @@ public class SenseOfQuantityTests
 	[Fact]
 	public void AWrongCountGoesBackAndMaxQAttemptsRestartTheLevel ()
 	{
-		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
-		run.Do ("wait 1.5");
+		Run run = Start ("SenseOfQuantityGrouping", 1.5f);
 		GameObject bus = Named ("SeaBusDriver") [0];
 		GameObject wrong = Bubbles ().First (b => Fishes (b) != Count (bus, "SeaBusSeat"));
 		Vector3 start = wrong.transform.position;
@@ -148,8 +152,7 @@ public class SenseOfQuantityTests
 	[Fact]
 	public void OnlyABubbleDropInTheBottomQuarterCounts ()
 	{
-		Run run = new Run ("SenseOfQuantityGrouping", seed: 1);
-		run.Do ("wait 4");
+		Run run = Start ("SenseOfQuantityGrouping", 4);
 		GameObject bus = Named ("SeaBusDriver") [0];
 		GameObject right = Bubbles ().Single (b => Fishes (b) == Count (bus, "SeaBusSeat"));
 		Vector3 start = right.transform.position;
