@@ -1,0 +1,51 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class TracingLinesTests
+{
+	// A screen point of the game's data (1024x768 points, origin top left).
+	static string At (float x, float y)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint (new Vector3 (x - 512, 384 - y, 0));
+		return s.x + " " + s.y;
+	}
+
+	static Texture2D Canvas { get { return (Texture2D)Run.Find ("tracedObj").renderer.material.mainTexture; } }
+
+	static Hashtable Results { get { return (Hashtable)new CoreDataManager (CWTLConstants.CAT_ID).getResultDict () ["Results"]; } }
+
+	[Fact]
+	public void TracingTheLineToTheStarPaintsItCountsItAndLoadsTheNextShape ()
+	{
+		Run run = new Run ("TracingLines", seed: 3);
+		string[] done = run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (712, 384));
+		Assert.Contains ("play one shot CWTL_TracingComplete on CWTLSoundManager", done);
+		Assert.Equal (1, AGGameState.GetAsInt (Results ["attempted"]));
+		Assert.Equal (1, AGGameState.GetAsInt (Results ["solved"]));
+		Texture2D saved = new Texture2D (2, 2);
+		saved.LoadImage (File.ReadAllBytes (Path.Combine (Application.persistentDataPath, "TracingLines_Screenshot.png")));
+		Assert.Equal (Color.black, saved.GetPixel (256, 256));
+		Assert.Equal (Color.clear, saved.GetPixel (256, 280));
+		Assert.DoesNotContain ("play CWTL_Idle_Curved on CWTLSoundManager", run.Do ("wait 1.8"));
+		Assert.Contains ("play CWTL_Idle_Curved on CWTLSoundManager", run.Do ("wait 0.3"));
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void TheHalloweenBuildTracesTheCurveInMagenta ()
+	{
+		Run run = new Run ("TracingLines", seed: 3, build: "k_Tracing_Lines_VIII_Halloween");
+		Assert.Contains ("play Monster_bgmusic_01 on CWTLSoundManager", Run.All);
+		// The curved shape comes second.
+		run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (712, 384), "wait 2.1", "down " + At (312, 434));
+		string[] moves = Enumerable.Range (1, 17).Select (i => "move " + At (512 - 200 * Mathf.Cos (i * 10 * Mathf.Deg2Rad), 434 - 200 * Mathf.Sin (i * 10 * Mathf.Deg2Rad))).ToArray ();
+		Assert.Contains ("play one shot CWTL_TracingComplete on CWTLSoundManager", run.Do (moves));
+		Assert.Equal (Color.magenta, Canvas.GetPixel (256, 331));
+		Run.NoExceptions ();
+	}
+}
