@@ -48,4 +48,68 @@ public class TracingLinesTests
 		Assert.Equal (Color.magenta, Canvas.GetPixel (256, 331));
 		Run.NoExceptions ();
 	}
+
+	[Fact]
+	public void ALeftPathIsAWrongThatResetsTheCanvasAndTheFifthWrongFailsTheShape ()
+	{
+		Run run = new Run ("TracingLines", seed: 3);
+		run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (512, 384));
+		Assert.Equal (Color.black, Canvas.GetPixel (206, 256));
+		// The trace resumes from the marker, then leaves the path upwards.
+		string[] wrong = run.Do ("drag " + At (512, 384) + " " + At (512, 84));
+		Assert.Contains ("animation olleyModel play OlleyNo", wrong);
+		Assert.Contains ("play CWTL_Wrong on CWTLSoundManager", wrong);
+		run.Do ("wait 0.5");
+		Assert.Equal (Color.clear, Canvas.GetPixel (206, 256));
+		Assert.Equal (-200, Run.Find ("nickNack").transform.position.x, 1);
+		for (int i = 2; i <= 4; i++)
+			run.Do ("drag " + At (312, 384) + " " + At (312, 84), "wait 0.5");
+		Assert.Equal (0, AGGameState.GetAsInt (Results ["attempted"]));
+		string[] fifth = run.Do ("drag " + At (312, 384) + " " + At (312, 84), "wait 0.5");
+		Assert.Contains ("play CWTL_Idle_Curved on CWTLSoundManager", fifth);
+		Assert.Equal (5, AGGameState.GetAsInt (Results ["attempted"]));
+		Assert.Equal (0, AGGameState.GetAsInt (Results ["solved"]));
+		Run.NoExceptions ();
+	}
+
+	[Fact]
+	public void ADragAwayFromTheMarkerDoesNothingAndATapOnOlleyPlaysTheHatOrTheBow ()
+	{
+		Run run = new Run ("TracingLines", seed: 3);
+		// From the star, which is far from the first tracing point, back along the line.
+		string[] away = run.Do ("wait 0.5", "drag " + At (712, 384) + " " + At (312, 384), "wait 0.5");
+		Assert.DoesNotContain ("animation olleyModel play OlleyNo", away);
+		Assert.Equal (Color.clear, Canvas.GetPixel (206, 256));
+		Assert.Equal (-200, Run.Find ("nickNack").transform.position.x, 1);
+		string[] tap = run.Do ("tap " + At (62, 634));
+		Assert.True (tap.Contains ("animation olleyModel play OlleyHat") && tap.Contains ("play one shot CWTL_HatSpin on CWTLSoundManager")
+			|| tap.Contains ("animation olleyModel play OlleyBow") && tap.Contains ("play one shot CWTL_BowAdjust on CWTLSoundManager"));
+		Assert.NotEqual (CWOlleyStates.CWOlleyIdle, Run.Find ("olleyModel").GetComponent<CWOlley> ().animationState);
+		Run.NoExceptions ();
+	}
+
+	// A child profile whose teacher asks for one shape at a time.
+	public class OneShapeChild : DispatchProxy
+	{
+		protected override object Invoke (MethodInfo method, object[] args)
+		{
+			if (method.Name == "TeacherTabFrequencyForSkillID") return 1;
+			return method.ReturnType.IsValueType && method.ReturnType != typeof (void) ? Activator.CreateInstance (method.ReturnType) : null;
+		}
+	}
+
+	[Fact]
+	public void AfterTheTeachersNumberOfShapesTheGameLoopMovesOn ()
+	{
+		FieldInfo child = typeof (AGGameState).GetField ("currentChild", BindingFlags.NonPublic | BindingFlags.Static);
+		child.SetValue (null, DispatchProxy.Create<CHILD, OneShapeChild> ());
+		try {
+			Run run = new Run ("TracingLines", seed: 3);
+			string[] next = run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (712, 384), "wait 2.1");
+			Assert.Contains (next, e => e.Contains ("CircusWorld_TracingLowerCase"));
+			Assert.DoesNotContain ("play CWTL_Idle_Curved on CWTLSoundManager", next);
+		} finally {
+			child.SetValue (null, null);
+		}
+	}
 }
