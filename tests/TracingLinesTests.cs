@@ -37,6 +37,16 @@ public class TracingLinesTests
 	}
 
 	[Fact]
+	public void AStrokeIntoTheEndingRectangleFinishesTheShape ()
+	{
+		Run run = new Run ("TracingLines", seed: 3);
+		// Past the last points, above the line (the rectangle reaches further up than down).
+		string[] done = run.Do ("wait 0.5", "down " + At (312, 384), "move " + At (352, 384), "move " + At (512, 384), "move " + At (760, 330));
+		Assert.Contains ("play one shot CWTL_TracingComplete on CWTLSoundManager", done);
+		Run.NoExceptions ();
+	}
+
+	[Fact]
 	public void TheHalloweenBuildTracesTheCurveInMagenta ()
 	{
 		Run run = new Run ("TracingLines", seed: 3, build: "k_Tracing_Lines_VIII_Halloween");

@@ -11,11 +11,8 @@ public class BrushTool
 	public float hardness = 16f;
 }
 
-public class EraserTool
-{
-	public float width = 10f;
-	public float hardness = 16f;
-}
+// The eraser is a brush the callers paint in white.
+public class EraserTool : BrushTool { }
 
 public static class Drawing
 {
