@@ -22,7 +22,7 @@ public static class Scenes
 			if (all == null)
 				all = typeof (Scenes).Assembly.GetTypes ().SelectMany (t => t.GetMethods (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					.Where (m => m.IsDefined (typeof (SceneAttribute)))
-					.ToDictionary (m => m.GetCustomAttribute<SceneAttribute> ().Name);
+					.ToDictionary (m => m.GetCustomAttribute<SceneAttribute> ().Name, StringComparer.OrdinalIgnoreCase);
 			return all;
 		}
 	}

@@ -26,6 +26,8 @@ public static class AGGameState
 
 	// A game's scene is the game's name: its index without the "k_" and the world, e.g. TracingLines.
 	public static string sceneNameForGame(AGGameIndex _gameIndex){
+		// The jigsaw's scene is the one its menu button loads by name.
+		if(_gameIndex==AGGameIndex.k_Jigsaw) return "SHW_JG_Scene";
 		string name=_gameIndex.ToString().Substring(2);
 		return name.Contains("_") ? name.Substring(name.IndexOf('_')+1) : name;
 	}
