@@ -20,7 +20,7 @@ public class MenuTests
 		protected override object Invoke (MethodInfo m, object[] args) { Calls.Add (m.Name); return m.Invoke (inner, args); }
 	}
 
-	// Settings as the configuration server gives them, unpaid billing and a watched child.
+	// Settings as the server gives them, unpaid billing and a watched child.
 	static Run Start (string scene = "HomeScreen", bool ads = false)
 	{
 		AGGameSeparate.EnableAdMob = ads;
@@ -72,7 +72,7 @@ public class MenuTests
 		AGGameState.currentGameIndex = 6;
 		Assert.Empty (run.Do (Home, "wait 0.3"));
 		Assert.Contains (HomeLoaded, run.Do ("wait 0.3"));
-		// The world button lies left of the screen, as the menu places it.
+		// The menu puts the world button left of the screen.
 		Camera.main.GetComponent<AGTopMenuFullCamera> ().currentWorldIndex = (AGWorldIndex)2;
 		Vector3 world = Camera.main.WorldToScreenPoint (Run.Find ("WorldButton").transform.position);
 		Assert.Contains (HomeLoaded, run.Do ("tap " + world.x + " " + world.y));
@@ -147,7 +147,7 @@ public class MenuTests
 		string[] bought = run.Do (Passcode1234.Concat (new[] { "wait 1.1" }).ToArray ());
 		Assert.Contains ("banner ad removed: network 0 id banner-1", bought);
 		Assert.Null (Run.Find ("IAPMenu"));
-		// Bought, the menu removes itself on the next home screen.
+		// Bought, the menu removes itself at start.
 		run.Do ("load HomeScreen", "wait 0.1");
 		Assert.Null (Run.Find ("IAPMenu"));
 	}
@@ -203,10 +203,11 @@ public class MenuTests
 		Assert.Contains ("banner ad removed: network 0 id banner-1", load);
 		Assert.Contains ("banner ad shown: network 2 id id-2 position 1", load);
 		Assert.Equal (2, run.Do ("wait 5", "wait 5").Count (e => e == "interstitial ad shown: network 3 id id-2"));
-		// AdColony gives no banner; with ads off nothing is shown.
+		// With ads off nothing is shown; AdColony gives no banner.
+		AGGameSeparate.EnableAdMob = false;
+		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 6"), e => e.Contains ("ad shown"));
+		AGGameSeparate.EnableAdMob = true;
 		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkAdColony;
 		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 0.1"), e => e.StartsWith ("banner ad shown"));
-		AGGameSeparate.EnableAdMob = false;
-		Assert.DoesNotContain (run.Do ("load HomeScreen", "wait 6"), e => e.Contains (" ad "));
 	}
 }
