@@ -110,6 +110,7 @@ public class TLCGameController : MonoBehaviour {
         currentSkin = AGGameSeparate.GameBuildIndex;
 		
         tracingLowerCaseRewardImage = rewardImageShownAfterAbraCaDabra.GetComponent<TLC_RewardImage>();
+        olley = olleyModel.GetComponent<CWOlley>();
 		
         Utils.Disable (rewardImageShownAfterAbraCaDabra);
 

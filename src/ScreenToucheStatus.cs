@@ -1,0 +1,6 @@
+/// <summary>Whether the lowercase tracing game takes touches.</summary>
+public enum ScreenToucheStatus
+{
+	Enabled,
+	Disabled
+}
