@@ -34,7 +34,7 @@ public class TLCSoundManager : MonoBehaviour
 	public void effectBubbleTrain() { playOneShotEffect("Tracing_SFX_BubbleTrain"); }
 	public void playCurtainUpVO() { playOneShotEffect("Tracing_SFX_CurtainUp"); }
 	public void playWrongSound() { playOneShotEffect("Tracing_SFX_Wrong"); }
-	public void playAbraCaDabra() { playInstructionVoiceOversWithDelay(new string[]{"Tracing_VO_Abracadabra"}, 0.0f); }
+	public void playAbraCaDabra() { playOneShotEffect("Tracing_VO_Abracadabra"); }
 
 	/// <summary>The lights' sound: its opening on the first flash of a letter, its closing on the last.</summary>
 	public void effectLights(bool isFirst, bool isLast)
