@@ -7,7 +7,7 @@ using System.Linq;
 //AGGameState moves the app between its screens and games, keeps session time for them, and hands
 //the games' reports to the child profile
 //
-public class AGGameState
+public static class AGGameState
 {
 	// The current game as an int, so the top menus can compare it with game numbers.
 	public static int currentGameIndex=(int)AGGameIndex.k_None;
@@ -24,9 +24,10 @@ public class AGGameState
 		}
 	}
 
-	// A game's scene is named after its index without the "k_", e.g. CircusWorld_TracingLines.
+	// A game's scene is the game's name: its index without the "k_" and the world, e.g. TracingLines.
 	public static string sceneNameForGame(AGGameIndex _gameIndex){
-		return _gameIndex.ToString().Substring(2);
+		string name=_gameIndex.ToString().Substring(2);
+		return name.Contains("_") ? name.Substring(name.IndexOf('_')+1) : name;
 	}
 
 	//////// GAME FLOW
@@ -79,28 +80,10 @@ public class AGGameState
 		Debug.Log("star from "+_position+", stars: "+child.getStarCount());
 	}
 
-	public static int GetAsInt(System.Object theObject)
-	{
-	    if (theObject == null )
-	        return 0;
-	
-	    else if ((theObject).GetType() == typeof(int))
-	        return (int) theObject;
-	
-	    else if ((theObject).GetType() == typeof(long))
-	        return (int)(long) theObject;
-	
-	    else if ((theObject).GetType() == typeof(float))
-	        return (int)(float) theObject;
-	
-	    else if ((theObject).GetType() == typeof(double))
-	        return (int)(double) theObject;
-	
-	    else if ((theObject).GetType() == typeof(string))
-	        return int.Parse((string)theObject);
-	
-	    else
-	        return (int) theObject;
+	// A number of any type (JSON gives doubles, plists longs) or a numeric string, cut to an int; null is 0.
+	public static int GetAsInt(System.Object theObject){
+		if(theObject==null) return 0;
+		return (int)Convert.ToDouble(theObject,System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	//////// CHILD PROFILE

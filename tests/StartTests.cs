@@ -16,6 +16,7 @@ public class StartTests
 		AGGameSeparate.currentBookIndex = AGBookIndex.k_None;
 		AGGameSeparate.currentWorldRow = AGWorldRow.k_IckyWorld;
 		AGGameSeparate.LockAppDays = 300;
+		AGGameSeparate.HasOBBFile = false;
 		AGGameSeparate.bannerNetwork = AGAdNetwork.None;
 		AGModuleSessionTime.CurrentModuleName = null;
 		Application.bundleIdentifier = "com.example.app";
@@ -34,12 +35,28 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AMissingExpansionFileIsAskedForAndCheckedAgainOnResume ()
+	{
+		FreshApp ();
+		AGGameSeparate.HasOBBFile = true;
+		Run run = new Run ("InitialScreen");
+		string[] effects = run.Do ("wait 1");
+		Assert.Contains (effects, e => e.StartsWith ("expansion file download asked"));
+		Assert.DoesNotContain ("scene loaded: HomeScreen", effects);
+		string dir = GooglePlayDownloader.GetExpansionFilePath ();
+		Directory.CreateDirectory (dir);
+		File.WriteAllBytes (Path.Combine (dir, "main.1.0.com.example.app.obb"), new byte[1]);
+		Assert.Contains ("scene loaded: HomeScreen", run.Do ("pause", "resume", "wait 1"));
+		AGGameSeparate.HasOBBFile = false;
+	}
+
+	[Fact]
 	public void TheCurrentGameComesWithTheHomeScreenDisabledUntilTheTrialHasRunOut ()
 	{
 		FreshApp ();
 		AGGameSeparate.DisableHomeScreen = true;
 		Run run = new Run ("InitialScreen");
-		Assert.Contains ("scene loaded: IckyWorld_DressUp", run.Do ("wait 1"));
+		Assert.Contains ("scene loaded: DressUp", run.Do ("wait 1"));
 
 		// Started 301 days ago with 300 lock days: the selection is reset and the home screen comes.
 		FreshApp ();
@@ -66,7 +83,7 @@ public class StartTests
 		Assert.Contains ("POST http://config.example/webrequest", effects);
 		Assert.Contains ("configuration server: settings for com.example.app", effects);
 		Assert.Contains ("analytics session: UA-000000-1 Learnplay 1.0", effects);
-		Assert.Contains ("scene loaded: IckyWorld_DressUp", effects);
+		Assert.Contains ("scene loaded: DressUp", effects);
 		Assert.True (AGGameSeparate.DisableHomeScreen);
 		Assert.Equal (AGAdNetwork.AGAdNetworkMdotM, AGGameSeparate.bannerNetwork);
 		Assert.Equal (AGAdNetwork.AGAdNetworkAdColony, AGGameSeparate.interstitialNetwork);
@@ -129,10 +146,10 @@ public class StartTests
 		Run run = new Run ("InitialScreen");
 		run.Do ("wait 1");
 		AGGameState.loadNextGameInLoop (AGGameIndex.k_CircusWorld_TracingLines);
-		Assert.Contains ("scene loaded: CircusWorld_TracingLowerCase", run.Do ("wait 0.1"));
+		Assert.Contains ("scene loaded: TracingLowerCase", run.Do ("wait 0.1"));
 		Assert.Equal ((int)AGGameIndex.k_CircusWorld_TracingLowerCase, AGGameState.currentGameIndex);
 		AGGameState.loadNextGameInLoop (AGGameIndex.k_Video_SingAlongSong);
-		Assert.Contains ("scene loaded: BeeWorld_Picnic", run.Do ("wait 0.1"));
+		Assert.Contains ("scene loaded: Picnic", run.Do ("wait 0.1"));
 	}
 
 	[Fact]
