@@ -116,7 +116,7 @@ public class TracingLinesTests
 		try {
 			Run run = new Run ("TracingLines", seed: 3);
 			string[] next = run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (712, 384), "wait 2.1");
-			Assert.Contains (next, e => e.Contains ("CircusWorld_TracingLowerCase"));
+			Assert.Contains ("scene loaded: TracingLowerCase", next);
 			Assert.DoesNotContain ("play CWTL_Idle_Curved on CWTLSoundManager", next);
 		} finally {
 			child.SetValue (null, null);

@@ -282,7 +282,7 @@ namespace UnityEngine
 			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= c.resumeTime - 1e-5f;
 			if (w is Coroutine) return ((Coroutine)w).done;
-			if (w is WWW) return ((WWW)w).isDone;
+			if (w is WWW) return ((WWW)w).Wait ();
 			return Time.frameCount >= c.resumeFrame;
 		}
 
