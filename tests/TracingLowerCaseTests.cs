@@ -153,13 +153,14 @@ public class TracingLowerCaseTests
 	}
 
 	[Fact]
-	public void ATapOnOlleyPlaysTheBowOrTheHatAndADragAwayFromTheMarkerDoesNothing ()
+	public void OlleyAnswersATapTheIdleVoiceAsksForTheLineAndADragAwayFromTheMarkerDoesNothing ()
 	{
 		Run run = new Run ("TracingLowerCase", seed: 2);
 		string[] tap = run.Do ("wait 0.5", "tap " + At (-450, -250));
 		Assert.True (tap.Contains ("animation Olly play OlleyHat") && tap.Contains ("play one shot Tracing_SFX_HatSpin on TLCSoundManager")
 			|| tap.Contains ("animation Olly play OlleyBow") && tap.Contains ("play one shot Tracing_SFX_BowAdjust on TLCSoundManager"));
-		run.Do ("tap " + At (0, 90), "wait 0.5");
+		// Two seconds after the last part is tapped the voice asks for the part's kind of line.
+		Assert.Contains ("play Tracing_VO_Idle_Straight on TLCSoundManager", run.Do ("tap " + At (0, 90), "wait 2.4"));
 		// From the star back up the line.
 		string[] away = run.Do (Drag (0, -90, 0, 90), "wait 0.5");
 		Assert.DoesNotContain ("play one shot Tracing_SFX_Wrong on TLCSoundManager", away);
