@@ -17,6 +17,8 @@ public class PlayerRunner
 	}
 
 	/// <summary>Runs when --online is given, before the scene loads (the configuration server's start).</summary>
+	static object defaultBuild;
+
 	public static Action OnlineStart = () => WWW.proxy = new System.Net.WebProxy (ConfigurationServer.Start ());
 
 	public static PlayerRunner Start (Options options)
@@ -25,10 +27,10 @@ public class PlayerRunner
 		FingerGestures.Install ();
 		Screen.width = 1280; Screen.height = 800; Screen.orientation = ScreenOrientation.LandscapeLeft;
 		if (options.Seed.HasValue) UnityEngine.Random.seed = options.Seed.Value;
-		if (options.Build != null) {
-			FieldInfo f = Type.GetType ("AGGameSeparate, Assembly-CSharp").GetField ("GameBuildIndex");
-			f.SetValue (null, Enum.Parse (f.FieldType, options.Build));
-		}
+		// Without --build the app's own default skin stands, also after an earlier run in the same process.
+		FieldInfo build = Type.GetType ("AGGameSeparate, Assembly-CSharp").GetField ("GameBuildIndex");
+		if (defaultBuild == null) defaultBuild = build.GetValue (null);
+		build.SetValue (null, options.Build != null ? Enum.Parse (build.FieldType, options.Build) : defaultBuild);
 		Application.internetReachability = options.Online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 		if (options.Online && OnlineStart != null) OnlineStart ();
 		EngineHost.SceneBuilder = Scenes.Build;
