@@ -493,9 +493,11 @@ public class JWSK_MainLayer : MonoBehaviour
     /// <returns></returns>
     IEnumerator ReinitializeAmmo(int launcherNumber, Vector3 launcherPos, GameObject ickySlingObj)
     {
-        // The one-second delay gives the fired ammo time to leave. FixedUpdate stops this
-        // coroutine by name when the wave ends.
+        // The one-second delay gives the fired ammo time to leave. Stopping by name does not reach
+        // a coroutine started from its IEnumerator, so a refill for a sling of a finished wave
+        // ends here.
         yield return new WaitForSeconds(1f);
+        if (IckySlingArrayList == null || !IckySlingArrayList.Contains(ickySlingObj)) yield break;
         if (DataInstance.oneLetterPerLauncher == "Y")
         {
             initializeAmmo(launcherNumber, launcherPos, ickySlingObj, Vector3.zero);
