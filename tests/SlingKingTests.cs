@@ -8,10 +8,10 @@ using Xunit;
 public class SlingKingTests
 {
 	// Each test is a fresh start of the app: the data manager's shared instance goes with it.
-	static Run Start (string build = null, bool freshPrefs = true)
+	static Run Start (string build = null)
 	{
 		typeof (JWSK_DataManager).GetField ("sharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
-		Run run = new Run ("SlingKing", 1, build, freshPrefs: freshPrefs);
+		Run run = new Run ("SlingKing", 1, build);
 		run.Do ("wait 2.5");
 		return run;
 	}
@@ -28,12 +28,12 @@ public class SlingKingTests
 		return s.x.ToString (CultureInfo.InvariantCulture) + " " + s.y.ToString (CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>Drags the loaded ammo of a value 2 units back from the monster and lets go, then waits for the flight.</summary>
-	static string[] Shoot (Run run, string ammo, JWSK_Monster target)
+	/// <summary>Drags the loaded ammo of a value 2 units back from the monster and lets go, then waits.</summary>
+	static void Shoot (Run run, string ammo, JWSK_Monster target, string wait = "wait 1.2")
 	{
 		Vector3 from = Loaded (ammo).transform.position;
 		Vector3 pull = from - (target.transform.position - from).normalized * 2f;
-		return run.Do ("drag " + Screen (from) + " " + Screen (pull), "wait 1.2");
+		run.Do ("drag " + Screen (from) + " " + Screen (pull), wait);
 	}
 
 	static void ClearWave (Run run, string ammo, string monster)
@@ -57,9 +57,7 @@ public class SlingKingTests
 		Assert.Null (Run.Find ("JWSK_Particle(Clone)"));
 		Assert.Equal (1, Ammo.Count (a => a.ammoValue == "Blue"));
 
-		Vector3 from = Loaded ("Red").transform.position;
-		Vector3 pull = from - (red.transform.position - from).normalized * 2f;
-		run.Do ("drag " + Screen (from) + " " + Screen (pull), "wait 0.9");
+		Shoot (run, "Red", red, "wait 0.9");
 		Assert.False (red);
 		Assert.Equal (5, Layer.LevelScore);
 		Assert.Equal (2, Layer.MonstersRefArrayList.Count);
