@@ -21,13 +21,7 @@ public class JWSK_Constants
     /// </summary>
     public static ArrayList ShuffleArrayList(ArrayList list)
     {
-        for (int i = list.Count - 1; i > 0; i--)
-        {
-            int j = Random.Range(0, i + 1);
-            object item = list[i];
-            list[i] = list[j];
-            list[j] = item;
-        }
+        RU_Helper.Shuffle(list);
         return list;
     }
 
