@@ -61,6 +61,9 @@ public class PlayerRunner
 		case "drag":
 			float x1 = F (a [1]), y1 = F (a [2]), x2 = F (a [3]), y2 = F (a [4]);
 			Touch (x1, y1, true);
+			// A finger first moves a little past the drag threshold, where the drag begins, then on in ten steps.
+			float length = Mathf.Sqrt ((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1)), first = (FingerGestures.DragThreshold + 1) / Math.Max (length, 1f);
+			if (first < 0.1f) Touch (x1 + (x2 - x1) * first, y1 + (y2 - y1) * first, true);
 			for (int i = 1; i <= 10; i++) Touch (x1 + (x2 - x1) * i / 10f, y1 + (y2 - y1) * i / 10f, true);
 			Touch (x2, y2, false);
 			break;

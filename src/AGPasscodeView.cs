@@ -26,7 +26,7 @@ public class AGPasscodeView : MonoBehaviour
 	
 	void FingerGestures_OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
 	{
-		GameObject selection = PickObject(fingerPos);
+		GameObject selection = Utils.PickObject(fingerPos);
 		int digit = System.Array.IndexOf(numberKeys, selection);
 		if (selection == null || digit < 0)
 			return;
@@ -43,16 +43,5 @@ public class AGPasscodeView : MonoBehaviour
 			entered = string.Empty;
 		}
 		enteredText.text = new string('*', entered.Length);
-	}
-	
-	GameObject PickObject(Vector2 screenPos)
-	{
-		Ray ray = Camera.main.ScreenPointToRay(screenPos);
-		RaycastHit hit;
-		if (Physics.Raycast(ray, out hit))
-		{
-			return hit.collider.gameObject;
-		}
-		return null;
 	}
 }
