@@ -35,6 +35,8 @@ public class MQDataManager
 		CategoriesData data = CategoriesData.getSharedData(file);
 		Hashtable gameData = data.getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)gameData["allLevels"];	
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		fetchLevelData();
 	}
 	

@@ -104,11 +104,17 @@ public class PartsTests
 		Assert.Contains ("level 4, type MQMatchingNumberToNumber, preview 1", Run.All);
 		string[] slots = run.Do ("send MatchingGame NextQuestion", "send MatchingGame NextQuestion", "send MatchingGame NextQuestion");
 		Assert.All (slots, s => Assert.Contains (s, new[] { "slots 6", "slots 8" }));
-		// No core manager is set, so no result is saved.
-		Assert.Equal (new[] { "result False" }, run.Do ("send MatchingGame Result 5,5"));
-		// Above the hard threshold the level goes to succeedHardGoto, below the easy one to failEasyGoto.
+		// Four attempts reach level 4's minQuestions at 0.75, between its thresholds: the level (drawn
+		// again, 10) moves up one and category 170's results are saved.
+		Assert.Equal (new[] { "result True" }, run.Do ("send MatchingGame Result 4,3"));
+		string saved = PlayerPrefs.GetString ("CoreData_170");
+		Assert.Contains ("\"currentLevel\":11", saved);
+		Assert.Contains ("\"attempted\":4", saved);
+		// Above the hard threshold the level goes to succeedHardGoto, between the two up one, below the easy one to failEasyGoto.
 		Assert.Contains ("level 6", run.Do ("send MatchingGame LevelComplete 0.9"));
-		Assert.Contains ("level 1", run.Do ("send MatchingGame LevelComplete 0.3"));
+		Assert.Contains ("level 7", run.Do ("send MatchingGame LevelComplete 0.5"));
+		Assert.Contains ("level 1", run.Do ("send MatchingGame LevelComplete 0.2"));
+		Run.NoExceptions ();
 
 		// Seed 1 picks level 6, which the data lacks: level 1's single slot count is used.
 		Run fallback = new Run ("MatchingQuantities", seed: 1);

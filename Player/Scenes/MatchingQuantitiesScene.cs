@@ -40,11 +40,8 @@ public class MatchingQuantitiesCaller : MonoBehaviour
 
 	void LevelComplete (float threshold)
 	{
-		try {
-			data.levelCompleteWithThreshold (threshold, 10, (int)(threshold * 10));
-		} finally {
-			EngineHost.Effect ("level " + data.currentLevel);
-		}
+		data.levelCompleteWithThreshold (threshold, 10, (int)(threshold * 10));
+		EngineHost.Effect ("level " + data.currentLevel);
 	}
 
 	void Shuffle ()

@@ -11,7 +11,7 @@ public static class SlingKingScene
 	[Scene ("SlingKing")]
 	static void Build ()
 	{
-		// A monster is 2 by 2 units, an ammo 1 by 1 (100 pixels a unit).
+		// A monster is 2 by 2 units, an ammo 1 by 1 (the sprites hold 100 pixels a unit; on the screen the camera gives 40).
 		foreach (string kind in new[] { "JWSK_ColorMonsterPrefab", "WhiteMonsterPrefab", "MetalMonsterPrefab", "TurtleMonsterPrefab", "FootballMonsterPrefab", "JWSK_Plane1", "JWSK_Plane2" }) {
 			string name = kind;
 			Prefab (Prefabs + name, () => {
