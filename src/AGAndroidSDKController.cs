@@ -83,7 +83,9 @@ public class AGAndroidSDKController:MonoBehaviour
         if (credentials == null)
             return;
         
-        // The returned Java object is kept so hideBanner can destroy this banner later.
+        // A banner already shown is destroyed first; the returned Java object is kept so hideBanner
+        // can destroy this banner later.
+        hideBanner();
         bannerAdObject = dorvoriaPlugin.CallStatic<AndroidJavaObject>("getAdNetwork", context, credentials);
         bannerAdObject.Call("ShowBannerAd");
     }

@@ -51,8 +51,10 @@ public class AGAudioController
         void AddAudioSource(AudioClip clip, bool loop, bool playAwake, float vol)
         {
 
-                // Each load adds another AudioSource to the main camera. Only the newest is kept
-                // here.
+                // Each load adds another AudioSource to the main camera; the previous one is
+                // destroyed, so only the newest plays.
+                if (audioSource != null)
+                        Object.Destroy(audioSource);
                 audioSource = Camera.main.gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
 
                 audioSource.clip = clip;

@@ -100,7 +100,7 @@ public class AGTopMenuFullCamera : AGTopMenu {
 			
 			
 			
-			if (!dashBoardInvoked) {
+			if (downOnDashboard && !dashBoardInvoked) {
 				Invoke ("GotoDashboard", 3f);
 				dashBoardInvoked = true;
 			}
@@ -176,7 +176,7 @@ public class AGTopMenuFullCamera : AGTopMenu {
 	void Update() {
 		#if UNITY_ANDROID
 		if (Application.platform == RuntimePlatform.Android) {
-      		if (Input.GetKey(KeyCode.Escape)) {
+      		if (Input.GetKeyDown(KeyCode.Escape)) {
 				if(AGGameState.isBackButtonOverridden) return;
 				if (homeButton != null) {
 					AGGameState.gotoHomeScreen();

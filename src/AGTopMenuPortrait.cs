@@ -125,7 +125,7 @@ public class AGTopMenuPortrait : MonoBehaviour {
 	void Update() {
 		#if UNITY_ANDROID || UNITY_EDITOR
 		if (Application.platform == RuntimePlatform.Android) {
-      		if (Input.GetKey(KeyCode.Escape)) {
+      		if (Input.GetKeyDown(KeyCode.Escape)) {
 				if (homeButton != null) {
 					AGGameState.gotoHomeScreen();
 				}

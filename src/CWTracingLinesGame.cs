@@ -443,6 +443,8 @@ public class CWTracingLinesGame : MonoBehaviour
 
     void resetCurrentLayer()
     {
+		// The previous question's or stroke's texture is released before a fresh one is made.
+		Destroy(baseTex);
 		// 1 create the texture
         baseTex = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource("CWTracingLines/Sprites/emtpyTracing")) as Texture2D;
         // 3 set the texture as the main texture in the material
@@ -452,10 +454,10 @@ public class CWTracingLinesGame : MonoBehaviour
 		nickNack.transform.localEulerAngles = new Vector3(0,0,0);
 		
 		// Index 5 sets the marker's starting direction from a point a little way along the path.
-		// Shapes with 5 points or fewer use lastIndexMatched instead.
+		// Shapes with 5 points or fewer use their last point instead.
 		int nextMatch = 5;
 		if (nextMatch > tracingPoints.Count-1)
-			nextMatch = lastIndexMatched;
+			nextMatch = tracingPoints.Count-1;
 			float angleInDegree = calculateAngle((Vector3)tracingPoints[0], (Vector3)tracingPoints[nextMatch]);
 		Debug.Log("angleInDegree : "+angleInDegree);
 		if(!float.IsNaN(angleInDegree) &! (angleInDegree == 0))
@@ -494,6 +496,7 @@ public class CWTracingLinesGame : MonoBehaviour
 		CWTLSoundManager.getSoundManager().effectShapeLoad();
 		CWTLSoundManager.getSoundManager().playIdleSound(shapeType);
 		Invoke("idleSound", 10f);
+		stopBubblesAnimation();
 		playBubblesAnimation();
 	}
 	

@@ -88,8 +88,8 @@ public class JWSK_MainLayer : MonoBehaviour
             // least one wave of this level has not been played yet.
             if (numberOfWaves > 0)
             {
-                // A pending refill coroutine would otherwise spawn ammo for a sling that has just
-                // been destroyed, after the new lists are built.
+                // A stop by name does not reach the refill coroutine, which was started from its
+                // IEnumerator; ReinitializeAmmo itself gives up for a sling of a finished wave.
                 StopCoroutine("ReinitializeAmmo");
                 initializeLevelWave();
             }

@@ -94,7 +94,7 @@ public class LineRendererRope : MonoBehaviour
         // HOLD THE LINE
         line = gameObject.GetComponent<LineRenderer>();
         // HOW MANY SEGMENTS
-        segments = (int)(Vector3.Distance(transform.position, target.position) * resolution);
+        segments = Mathf.Max(2, (int)(Vector3.Distance(transform.position, target.position) * resolution));
         line.SetVertexCount(segments);
         line.material = ropeMaterial;
         line.SetWidth(lineWidth, lineWidth);
@@ -191,7 +191,7 @@ public class LineRendererRope : MonoBehaviour
         // Cleared first so LateUpdate hides the line and stops reading the array, which is reset
         // to empty below.
         rope = false;
-        for (int i = 0; i < joints.Length - 1; i++)
+        for (int i = 0; i < joints.Length; i++)
         {
             Destroy(joints[i]);
         }

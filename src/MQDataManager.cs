@@ -85,7 +85,6 @@ public class MQDataManager
 	
 	public bool calculateResult(int attempts, int corrects)
 	{
-		currentLevel = Random.Range(4, 16);
 		if(coreManager == null)
 		{
 			return false;

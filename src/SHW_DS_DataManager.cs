@@ -27,6 +27,8 @@ public class SHW_DS_DataManager
 	
 		Hashtable details = categoryData.getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)details["allShapes"];
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		
 		currentLevel = PlayerPrefs.GetInt("currentLevel");
 	}

@@ -721,6 +721,7 @@ public class SHW_DS_GameController : MonoBehaviour
         // Any tap outside the menu restarts the 10 s idle prompt timer.
         if (!isMenuVisible)
         {
+            CancelInvoke("playIdleSound");
             Invoke("playIdleSound", 10);
         }
 
@@ -743,9 +744,10 @@ public class SHW_DS_GameController : MonoBehaviour
 
         selectedObject = PickObject(startPos);
 
-        // Drags that start off every collider, while touch is disabled or while another finger is
-        // painting never start a stroke.
-        if (!touchEnabled || selectedObject == null || dragFingerIndex != -1)
+        // Drags that start off the shape's parts, while touch is disabled or while another finger
+        // is painting never start a stroke.
+        if (!touchEnabled || selectedObject == null || dragFingerIndex != -1
+            || selectedObject.transform.parent == null || selectedObject.transform.parent.name != shapeName)
         {
             return;
         }

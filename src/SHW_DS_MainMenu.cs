@@ -15,6 +15,14 @@ public class SHW_DS_MainMenu : MonoBehaviour
 
 	public bool ISCategoryComplete { get; set; }
 
+	void OnEnable()
+	{
+		if (scrollLayer != null)
+		{
+			scrollLayer.OnICCScrollDidTapOnGameObject += OnScrollTap;
+		}
+	}
+
 	void OnDisable()
 	{
 		if (scrollLayer != null)

@@ -25,6 +25,8 @@ public class SHW_JG_Parser
 	public Hashtable GetDataForLevelNumber(int levelNumber)
 	{
 		ArrayList wireframesArray = _plistDataTable["wireframes"] as ArrayList;
+		if (wireframesArray == null)
+			return null;
 		Hashtable levelinfo = wireframesArray[levelNumber] as Hashtable;
 		return levelinfo;
 	}

@@ -44,7 +44,7 @@ public class SOQ_MainGameController : MonoBehaviour
 		loadSpriteSheet();
 	}
 	
-	void Destroy ()
+	void OnDestroy ()
 	{
 		unLoadSpriteSheet();
 	}
@@ -218,7 +218,7 @@ public class SOQ_MainGameController : MonoBehaviour
 		
 				// A drop counts only in the bottom quarter of the screen height, e.g. below y=192
 				// on a 768-pixel screen.
-				if((Screen.currentResolution.height/4) > fingerPos.y)
+				if((Screen.height/4) > fingerPos.y)
 				{		
 					noOfAttempts++;
 					// Correct when the bubble's count equals the bus's seat count.
@@ -244,7 +244,7 @@ public class SOQ_MainGameController : MonoBehaviour
 						{
 							seaBus.moveBus(new Vector3(-1600,seaBus.getBusDriver().transform.position.y,seaBus.getBusDriver().transform.position.z),base.gameObject,"mode1WrongAtt",1f,seaBus.getBusSeatsCount());
 							scoreController.calculateLevelResult();
-							Reset();
+							Invoke("Reset", 1f);
 						}
 					}
 					
@@ -309,7 +309,7 @@ public class SOQ_MainGameController : MonoBehaviour
 					selectedBusTemp = selectedBus;
                     if (skin == SOQ_Utils.SOQ_Skins.Truck_Scrolling)
                     {
-                        iTween.MoveTo(selectedBus.getBusDriver(), iTween.Hash("time", 0.3f, "position", new Vector3(400, busPickUpPosition.y, busPickUpPosition.z),
+                        iTween.MoveTo(selectedBus.getBusDriver(), iTween.Hash("time", 0.3f, "position", new Vector3(400, busPickUpPosition.y, busPickUpPosition.z + 5),
                                                                  "easetype", iTween.EaseType.linear,"oncompletetarget",selectedBus.getBusDriver(),"oncomplete","test"));
                     }
                     else

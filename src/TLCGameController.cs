@@ -266,8 +266,10 @@ public class TLCGameController : MonoBehaviour {
             TurnONLights();
             Transform[] subObjectsOfContainer   = tracingObjectContainer.GetComponentsInChildren<Transform>();
             // GetComponentsInChildren includes the container's own Transform at index 0, so body
-            // part n of the first letter sits at index n + 1.
-            Utils.SetRGBColor(subObjectsOfContainer[alphabetBodyPartIndex + 1].gameObject, AGColors.WHITE_COLOR);
+            // part n of the first letter sits at index n + 1, and of the second letter after the
+            // first letter's alphabetBodyParts parts.
+            int firstPartIndex = currentIndexToTrace <= 0 ? 1 : alphabetBodyParts + 1;
+            Utils.SetRGBColor(subObjectsOfContainer[firstPartIndex + alphabetBodyPartIndex].gameObject, AGColors.WHITE_COLOR);
             // On the last part the index goes back to 0 and isPinkOblooTouchedEachLine is set, so
             // LoadSubPartTracingPointLines shows the drag marker and star instead of the pink
             // marker.
@@ -988,6 +990,7 @@ public class TLCGameController : MonoBehaviour {
             if(Utils.IsNotNull(emptyCanvasBackup)) {
                 // Each part's canvas starts from a backup that holds the parts already finished,
                 // so earlier strokes stay and a failed attempt is wiped.
+                Destroy(emptyCanvas);
                 emptyCanvas = Instantiate(emptyCanvasBackup) as Texture2D;
                 Utils.SetTexture(tracedAlphabet, emptyCanvas);
             }
@@ -1652,27 +1655,27 @@ public class TLCGameController : MonoBehaviour {
     }
     void LightFirstON()
     {
-        Lights[0].SetActive (false);
+        Lights[0].SetActive (true);
     }
     void LightSecondON()
     {
-        Lights[1].SetActive (false);
+        Lights[1].SetActive (true);
     }
     void LightThirdON()
     {
-        Lights[2].SetActive (false);
+        Lights[2].SetActive (true);
     }
     void LightFourthON()
     {
-        Lights[3].SetActive (false);
+        Lights[3].SetActive (true);
     }
     void LightFifthON()
     {
-        Lights[4].SetActive (false);
+        Lights[4].SetActive (true);
     }
     void LightSixthON()
     {
-        Lights[5].SetActive (false);
+        Lights[5].SetActive (true);
     }
     void LightFirstOFF()
     {

@@ -69,7 +69,8 @@ public class DrawingShapesTests
 	public void ADragPaintsAStrokeAlongTheFinger ()
 	{
 		Run run = new Run ("DrawingShapes");
-		run.Do ("wait 1.5", "drag 600 300 800 300", "wait 0.1");
+		// A drag along the Red button paints nothing; the next one on the shape paints.
+		run.Do ("wait 1.5", "drag 1185 425 1185 500", "drag 600 300 800 300", "wait 0.1");
 		foreach (int x in new[] { 250, 290, 330 })
 			Assert.True (Near (Dark, Canvas ().GetPixel (x, 206)), "pixel " + x);
 		Assert.Equal (Color.clear, Canvas ().GetPixel (256, 256));
@@ -98,6 +99,7 @@ public class DrawingShapesTests
 		run.Do ("wait 4.5");
 		Assert.True (Run.Find ("UI_Brush").activeInHierarchy);
 		Assert.Equal (2, PlayerPrefs.GetInt ("currentLevel"));
+		Assert.Contains ("\"attempted\":1", PlayerPrefs.GetString ("CoreData_23"));
 		for (int level = 3; level <= 11; level++) {
 			run.Do ("down 1070 30", "up 1070 30", "wait 5");
 			Assert.Equal (level == 11 ? 1 : level, PlayerPrefs.GetInt ("currentLevel"));

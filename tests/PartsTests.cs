@@ -50,6 +50,10 @@ public class PartsTests
 		run.Do ("send Rope DestroyRope");
 		Assert.Null (GameObject.Find ("Joint_1"));
 		Assert.False (line.enabled);
+		// A target one unit away still gets a rope of its two ends.
+		Run.Find ("Target").transform.position = new Vector3 (-4, 2, 0);
+		run.Do ("send Rope BuildRopeOfColor 0");
+		Assert.Equal (new[] { new Vector3 (-5, 2, 0), new Vector3 (-4, 2, 0) }, line.positions);
 		Run.NoExceptions ();
 	}
 
@@ -104,11 +108,11 @@ public class PartsTests
 		Assert.Contains ("level 4, type MQMatchingNumberToNumber, preview 1", Run.All);
 		string[] slots = run.Do ("send MatchingGame NextQuestion", "send MatchingGame NextQuestion", "send MatchingGame NextQuestion");
 		Assert.All (slots, s => Assert.Contains (s, new[] { "slots 6", "slots 8" }));
-		// Four attempts reach level 4's minQuestions at 0.75, between its thresholds: the level (drawn
-		// again, 10) moves up one and category 170's results are saved.
+		// Four attempts reach level 4's minQuestions at 0.75, between its thresholds: level 4 moves up
+		// one and category 170's results are saved.
 		Assert.Equal (new[] { "result True" }, run.Do ("send MatchingGame Result 4,3"));
 		string saved = PlayerPrefs.GetString ("CoreData_170");
-		Assert.Contains ("\"currentLevel\":11", saved);
+		Assert.Contains ("\"currentLevel\":5", saved);
 		Assert.Contains ("\"attempted\":4", saved);
 		// Above the hard threshold the level goes to succeedHardGoto, between the two up one, below the easy one to failEasyGoto.
 		Assert.Contains ("level 6", run.Do ("send MatchingGame LevelComplete 0.9"));

@@ -142,7 +142,11 @@ public class SenseOfQuantityTests
 			Assert.True (Vector3.Distance (start, wrong.transform.position) < 0.01f);
 			Assert.True (bus);
 		}
-		run.Do (Drag (wrong.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0)).Append ("wait 0.1").ToArray ());
+		float x = bus.transform.position.x;
+		// The bus drives off to the left for a second before the level restarts.
+		run.Do (Drag (wrong.transform.GetChild (0).gameObject, new Vector3 (0, -300, 0)).Append ("wait 0.5").ToArray ());
+		Assert.True (bus && bus.transform.position.x < x);
+		run.Do ("wait 0.7");
 		Assert.False (bus);
 		Assert.False (wrong);
 		Assert.Single (Named ("SeaBusDriver"));

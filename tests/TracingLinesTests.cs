@@ -23,7 +23,10 @@ public class TracingLinesTests
 	public void TracingTheLineToTheStarPaintsItCountsItAndLoadsTheNextShape ()
 	{
 		Run run = new Run ("TracingLines", seed: 3);
-		string[] done = run.Do ("wait 0.5", "drag " + At (312, 384) + " " + At (712, 384));
+		// Before the second burst at 0.8 s only the first burst's one to three bubbles are out.
+		run.Do ("wait 0.5");
+		Assert.InRange (Run.Find ("bubblesLayer").transform.childCount, 1, 3);
+		string[] done = run.Do ("drag " + At (312, 384) + " " + At (712, 384));
 		Assert.Contains ("play one shot CWTL_TracingComplete on CWTLSoundManager", done);
 		Assert.Equal (1, AGGameState.GetAsInt (Results ["attempted"]));
 		Assert.Equal (1, AGGameState.GetAsInt (Results ["solved"]));

@@ -34,7 +34,10 @@ public class TracingLowerCaseTests
 	public void TracingTheLetterPaintsItShowsAndSaysTheRewardWordAndTheNextQuestionFollows ()
 	{
 		Run run = new Run ("TracingLowerCase", seed: 2);
-		run.Do ("wait 0.5", "tap " + At (0, 90), "wait 0.5", Drag (0, 90, 0, -90), "wait 0.8");
+		run.Do ("wait 0.5", "tap " + At (0, 90), "wait 0.5");
+		// The tap turns the lights on, one by one, before they go off again.
+		Assert.True (Run.Find ("Light1").activeSelf);
+		run.Do (Drag (0, 90, 0, -90), "wait 0.8");
 		Assert.Equal (Color.black, Canvas.GetPixel (256, 256));
 		Assert.Contains (Word, new[] { "Lion", "Leaf" });
 		Assert.Equal (Word, Run.Find ("rewardImage").renderer.material.mainTexture.name);
@@ -82,7 +85,12 @@ public class TracingLowerCaseTests
 		run.Do ("wait 0.5", "tap " + At (-200, 90), "wait 0.5", "tap " + At (-260, 30), "wait 0.5");
 		run.Do (Drag (-200, 90, -200, -90), "wait 0.5", Drag (-260, 30, -140, 30), "wait 0.5");
 		Assert.Equal (new Vector3 (150, 90, -200), Run.Find ("PinkObloo").transform.position);
-		run.Do ("tap " + At (150, 90), "wait 0.5", "tap " + At (150, -30), "wait 0.5", Drag (150, 90, 150, -90), "wait 0.5");
+		// The tap on the second letter's first part whitens that part, not the first letter's.
+		run.Do ("tap " + At (150, 90), "wait 0.5");
+		Transform[] parts = Run.Find ("TracingObjectsContainer(Clone)").GetComponentsInChildren<Transform> ();
+		Assert.Equal (Color.white, parts [3].renderer.material.color);
+		Assert.NotEqual (Color.white, parts [4].renderer.material.color);
+		run.Do ("tap " + At (150, -30), "wait 0.5", Drag (150, 90, 150, -90), "wait 0.5");
 		// The hump: up and over to (210, -30), then down to (210, -90).
 		string[] hump = new[] { "down " + At (150, -30) }.Concat (Enumerable.Range (1, 12).Select (i => "move " + At (150 + 5 * i, -30 + 5 * Mathf.Min (i, 12 - i))))
 			.Concat (Enumerable.Range (1, 12).Select (i => "move " + At (210, -30 - 5 * i))).Concat (new[] { "up " + At (210, -90) }).ToArray ();
