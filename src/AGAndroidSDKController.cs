@@ -104,9 +104,9 @@ public class AGAndroidSDKController:MonoBehaviour
     {
         AndroidJavaObject credentials = null;
         
-        // Only bannerNetwork value 0 and MdotM give credentials; for any other network null is
+        // Only AdMob and MdotM give credentials; for any other network null is
         // returned and showBanner shows nothing.
-        if ((int)AGGameSeparate.bannerNetwork == 0) {
+        if (AGGameSeparate.bannerNetwork == AGAdNetwork.AGAdNetworkAdMob) {
             credentials = new AndroidJavaObject("com.dorvoria.plugin.model.Credentials",(int)AGGameSeparate.bannerNetwork , AdMobBannerId,(int)_position);
         } else if (AGGameSeparate.bannerNetwork == AGAdNetwork.AGAdNetworkMdotM) {
             credentials = new AndroidJavaObject("com.dorvoria.plugin.model.Credentials",(int)AGGameSeparate.bannerNetwork, MdotMAppId,(int)_position);
@@ -154,8 +154,8 @@ public class AGAndroidSDKController:MonoBehaviour
 
     public static string BundleVersion()
     {
-        string identifier = GetInstance().dorvoriaPlugin.CallStatic<string>("getVersionName", GetInstance().context);
-        return identifier;
+        string version = GetInstance().dorvoriaPlugin.CallStatic<string>("getVersionName", GetInstance().context);
+        return version;
     }
 
     public static void RestoreProducts()
