@@ -136,7 +136,7 @@ internal class AGMediaPlayer : MonoBehaviour
         // Chunk length in seconds from the frame range, scaled by AGAllMediaPlayerUtils.FPS and
         // divided by 1000, so FPS is taken as milliseconds per frame; with FPS 40, frames 100 to
         // 150 give (6000 - 4000) / 1000 = 2 seconds.
-        clipChunkDuration = (((float)((float)eFrame) * AGMEDIA.AGAllMediaPlayerUtils.FPS) - ((float)((float)sFrame) * 
+        clipChunkDuration = (((float)eFrame * AGMEDIA.AGAllMediaPlayerUtils.FPS) - ((float)sFrame * 
             AGMEDIA.AGAllMediaPlayerUtils.FPS)) / 1000f;		
         // Update is held off until the delayed flag setter runs, so the frame read right after a
         // seek cannot fire end or pause events early.
