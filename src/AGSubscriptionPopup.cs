@@ -86,7 +86,7 @@ public class AGSubscriptionPopup : MonoBehaviour
         // This needs the prefab to carry this component and a container with a renderer, or the
         // next line throws.
         AGSubscriptionPopup subsPop = popupObject.GetComponent<AGSubscriptionPopup>();
-		subsPop.popupContainer.renderer.material.mainTexture = (Texture) (Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup") as Texture2D);
+		subsPop.popupContainer.renderer.material.mainTexture = Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup") as Texture2D;
 	}
 	
 	public static void ShowSubscriptionPop(AGBookIndex _bookIndex)
@@ -97,7 +97,7 @@ public class AGSubscriptionPopup : MonoBehaviour
 
         AGSubscriptionPopup subsPop = popupObject.GetComponent<AGSubscriptionPopup>();
 		// Books use their own container art but share the popup prefab with games.
-		subsPop.popupContainer.renderer.material.mainTexture = (Texture) (Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup_Book") as Texture2D);
+		subsPop.popupContainer.renderer.material.mainTexture = Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup_Book") as Texture2D;
 	}
 	
 	/// <summary>
@@ -110,7 +110,7 @@ public class AGSubscriptionPopup : MonoBehaviour
         GameObject popupObject = Instantiate(Resources.Load(popupName)) as GameObject;
 
         AGSubscriptionPopup subsPop = popupObject.GetComponent<AGSubscriptionPopup>();
-		subsPop.popupContainer.renderer.material.mainTexture = (Texture) (Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup_Video") as Texture2D);
+		subsPop.popupContainer.renderer.material.mainTexture = Resources.Load( "SubscriptionPops/Sprites/Containers/UI_CompleteDorvoriaAppPopup_Video") as Texture2D;
 	}
 
 	/// <summary>
