@@ -105,7 +105,7 @@ public class AGInitialScreen : MonoBehaviour
 				{
 					string jsonString = www.text;
 					Debug.Log(jsonString);
-					Hashtable configData = (Hashtable)jsonString.hashtableFromJson();
+					Hashtable configData = jsonString.hashtableFromJson();
 					if(configData != null)
 					{
 						Hashtable gameConfig = (Hashtable)configData[bundleId];
