@@ -114,7 +114,7 @@ public class AGGameSeparate
 		ArrayList games=(ArrayList)finalRow["games"];
 		
 		ArrayList barginning= (ArrayList)games.Clone();
-		ArrayList a2=new ArrayList();
+		ArrayList sortedGames=new ArrayList();
 		
 		finalRow.Remove("games");
 		
@@ -124,16 +124,16 @@ public class AGGameSeparate
 			AGGameIndex tIndex=(AGGameIndex)AGGameState.GetAsInt(tempGame["gameIndexInLoop"]);
 			
 			if(tIndex==currentGameIndex){
-				a2.Add(tempGame);
+				sortedGames.Add(tempGame);
 				barginning.Remove(tempGame);
 				break;
 			}
 			
 		}
 		
-		a2.AddRange(barginning);
+		sortedGames.AddRange(barginning);
 		
-		finalRow.Add("games",a2);
+		finalRow.Add("games",sortedGames);
 		
 		return finalRow;
 	}
@@ -148,7 +148,7 @@ public class AGGameSeparate
 		ArrayList games=(ArrayList)finalRow["games"];
 		
 		ArrayList barginning= (ArrayList)games.Clone();
-		ArrayList a2=new ArrayList();
+		ArrayList sortedGames=new ArrayList();
 		
 		finalRow.Remove("games");
 		
@@ -156,16 +156,16 @@ public class AGGameSeparate
 			AGBookIndex tIndex=(AGBookIndex)AGGameState.GetAsInt(tempGame["gameIndexInLoop"]);
 			
 			if(tIndex==currentBookIndex){
-				a2.Add(tempGame);
+				sortedGames.Add(tempGame);
 				barginning.Remove(tempGame);
 				break;
 			}
 			
 		}
 		
-		a2.AddRange(barginning);
+		sortedGames.AddRange(barginning);
 		
-		finalRow.Add("games",a2);
+		finalRow.Add("games",sortedGames);
 		
 		return finalRow;
 	}
