@@ -253,7 +253,7 @@ internal class DummyChild : CHILD
                         // The month is passed zero-based, so January gives 0.
                         string _date = AGGameState.dateToString(date.Day, date.Month - 1);
 
-                        _news.Add("date", (string)_date);
+                        _news.Add("date", _date);
                         _news.Add("dateTime", date);
                 }
 
