@@ -199,13 +199,13 @@ public class IckyHalloween : MonoBehaviour
 		movementState = MovementStates.K_ChasingObject;
 		float destinationPt = faceTowardDestination(posX);
 		Debug.Log("originalPos "+posX+"destinationPos "+destinationPt);
-		float distance;
+		float runTime;
 		
 			// Arrives 0.3 s before the fall time. A tap passes 1, so the run lasts 0.7 s.
-			distance = timeOfFalling-0.3f;
+			runTime = timeOfFalling-0.3f;
 		// Drops the pending end-of-walk face trigger from the pacing.
 		CancelInvoke();
-		iTween.MoveTo(gameObject,iTween.Hash("x",destinationPt,"easeType","easeInOutSine","oncomplete","waitForFallingObject","time",distance));
+		iTween.MoveTo(gameObject,iTween.Hash("x",destinationPt,"easeType","easeInOutSine","oncomplete","waitForFallingObject","time",runTime));
 		isRightAnimationPlaying = true;
 		
 	}
