@@ -263,7 +263,7 @@ public class CWTracingLinesGame : MonoBehaviour
 	            dataManager.saveScreenshot(resultImage);
 	            // wrongs + 1 is passed with wrongs, so a first-time success sends 1 and 0.
 	            dataManager.calculateResult(wrongs + 1, wrongs);
-	            int frequency = AGGameState.TeacherTabFrequencyForSkillID(174);
+	            int frequency = AGGameState.TeacherTabFrequencyForSkillID(CWTLConstants.CAT_ID);
 	            if (questionsPlayed > frequency - 1)
 	            {
 	                correctAnimation();
@@ -328,11 +328,11 @@ public class CWTracingLinesGame : MonoBehaviour
 			// IndexOf returns the first equal entry, so a shape with a repeated point gives the
 			// index of its first copy.
 			int index = tracingPoints.IndexOf(point);
-			float distance1 = Vector3.Distance(_position , point);
+			float pointDistance = Vector3.Distance(_position , point);
 			// Only points at or beyond the last matched index count, so the finger cannot jump
 			// back along the path. The first point in list order within range wins, not the
 			// nearest one.
-			if (index >= lastIndexMatched && distance1 > -CWTLConstants.distanceAllowed && distance1 < CWTLConstants.distanceAllowed )
+			if (index >= lastIndexMatched && pointDistance > -CWTLConstants.distanceAllowed && pointDistance < CWTLConstants.distanceAllowed )
 			{
 				lastIndexMatched = index;
 				isValid =1;
