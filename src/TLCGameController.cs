@@ -415,7 +415,7 @@ public class TLCGameController : MonoBehaviour {
     {
         // The backup is replaced as well, so the next LoadSubPartTracingPointLines starts from a
         // blank drawing and not from the skipped letter's strokes.
-        emptyCanvasBackup = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource("CWTracingLowerCase/Sprites/emtpyTracing")) as Texture2D;
+        emptyCanvasBackup = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource(TLCConstants._EmptyCanvas)) as Texture2D;
         tracedAlphabet.renderer.material.mainTexture = emptyCanvasBackup;
 
         stopNickNackPulse();
@@ -1126,7 +1126,7 @@ public class TLCGameController : MonoBehaviour {
                     
                     // The next question starts from the blank tracing image and not from this
                     // drawing.
-                    emptyCanvasBackup = Instantiate( LoadLocalGame.getAssetAccordingToAvailableResource("CWTracingLowerCase/Sprites/emtpyTracing")) as Texture2D;
+                    emptyCanvasBackup = Instantiate( LoadLocalGame.getAssetAccordingToAvailableResource(TLCConstants._EmptyCanvas)) as Texture2D;
                     
                     // Six seconds leaves time for the reward picture and its voice-over before the
                     // next question.
@@ -1149,7 +1149,7 @@ public class TLCGameController : MonoBehaviour {
                     alphabetBodyPartIndex = -1;
                     totalAlphabetParts = 0; // Reseting this data is very important for one analysward data for LoadSubpartPath uses this parmeter
 
-                    emptyCanvasBackup = Instantiate( LoadLocalGame.getAssetAccordingToAvailableResource("CWTracingLowerCase/Sprites/emtpyTracing")) as Texture2D;
+                    emptyCanvasBackup = Instantiate( LoadLocalGame.getAssetAccordingToAvailableResource(TLCConstants._EmptyCanvas)) as Texture2D;
                     
                     Invoke("LoadQuestionData", delayTime);
 
