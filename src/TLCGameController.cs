@@ -467,10 +467,9 @@ public class TLCGameController : MonoBehaviour {
         Vector3 temp = startPosition;
         temp.z = 0;
         int half = tracingPoints.Count/2;
-        // Example: 40 points gives half = 20, maxIndex = 35 and onethird = 6. The value 6 is Count
-        // / 6, whatever the name says.
+        // Example: 40 points gives half = 20, maxIndex = 35 and oneSixth = 6.
         int maxIndex = tracingPoints.Count - endpointForWordMatching;
-        int onethird = tracingPoints.Count/6;
+        int oneSixth = tracingPoints.Count/6;
 
         float distanceForStartingAlphabet = Vector3.Distance(_position, temp);
         // startPosition holds the previous stroke's end point (set from the star position).
@@ -501,8 +500,8 @@ public class TLCGameController : MonoBehaviour {
         // That value is never -1 here, because a drag start sets it to 0.
         for(int k = lastIndexMatched; k < tracingPoints.Count; k++)
         {
-            Vector3 currentempPoints = (Vector3)tracingPoints[k];
-            float distance = Vector3.Distance(_position, currentempPoints);
+            Vector3 tracingPoint = (Vector3)tracingPoints[k];
+            float distance = Vector3.Distance(_position, tracingPoint);
             
             if(distance > maxDistance){
                 maxDistance = distance;
@@ -526,7 +525,7 @@ public class TLCGameController : MonoBehaviour {
 
         // endingRect is filled in only when two or more letters are on screen. Otherwise it keeps
         // its last value.
-        if(retValue == 0 && lastIndexMatched > onethird && TLCConstants.rectContainsVector3(endingRect, _position))
+        if(retValue == 0 && lastIndexMatched > oneSixth && TLCConstants.rectContainsVector3(endingRect, _position))
         {
             retValue = -1;
             screenTouches = ScreenToucheStatus.Disabled;
