@@ -908,7 +908,7 @@ public class TLCGameController : MonoBehaviour {
         SetTracingPathForCurrentAlphabetBodyPart(subpoints, subPart, currentLetter);
         
         Transform[] subObjectsOfContainer = tracingObjectContainer.GetComponentsInChildren<Transform>();
-        GameObject gameobject = null;
+        GameObject partObject = null;
         Vector3 pos = Vector3.zero;
 
         for(int i = 0; i < subParts.Count; i++)
@@ -917,39 +917,39 @@ public class TLCGameController : MonoBehaviour {
             if(currentIndexToTrace <= 0) {
                 // Index 0 is the container itself; the first letter's parts start at 1.
                 subObj = subObjectsOfContainer[i+1];
-                gameobject = subObj.gameObject;
+                partObject = subObj.gameObject;
             }
             else {
                 // Parts of the second letter follow the first letter's alphabetBodyParts children,
                 // so the first letter's count is the offset here.
                 subObj = subObjectsOfContainer[alphabetBodyParts + i+1];
-                gameobject = subObj.gameObject;
+                partObject = subObj.gameObject;
             }
             
             if(i == subPartIndex) {
 
-                pos = Utils.GetLocalPosition(gameobject);
+                pos = Utils.GetLocalPosition(partObject);
                 // The active part is moved to z = -90 so it is drawn above the other parts. The
                 // other parts go back to -ZOrder.
                 pos.z = -90;  //Set the body part top on others
-                Utils.SetLocalPosition(gameobject, pos);
+                Utils.SetLocalPosition(partObject, pos);
             }
             else {
                 Hashtable alph = (Hashtable)subParts[i];
                 int zOrder = (int)alph["ZOrder"];
 
-                pos = Utils.GetLocalPosition(gameobject);
+                pos = Utils.GetLocalPosition(partObject);
                 pos.z = -zOrder;  //Set the body part top on others
-                Utils.SetLocalPosition(gameobject, pos);
+                Utils.SetLocalPosition(partObject, pos);
             }
 
             // Colours change only once all parts have been tapped: parts already traced and the
             // current part turn white, later parts turn grey.
             if(i > subPartIndex && isPinkOblooTouchedEachLine){
-                Utils.SetRGBColor(gameobject, AGColors.GREY_COLOR);
+                Utils.SetRGBColor(partObject, AGColors.GREY_COLOR);
             }
             else if( isPinkOblooTouchedEachLine){
-                Utils.SetRGBColor(gameobject, AGColors.WHITE_COLOR);
+                Utils.SetRGBColor(partObject, AGColors.WHITE_COLOR);
             }
         }
 
@@ -993,7 +993,7 @@ public class TLCGameController : MonoBehaviour {
                 emptyCanvas = Instantiate(emptyCanvasBackup) as Texture2D;
                 Utils.SetTexture(tracedAlphabet, emptyCanvas);
             }
-            Utils.SetLocalPosition(gameobject, pos);
+            Utils.SetLocalPosition(partObject, pos);
             Utils.Enable(nickNack);
             Utils.Enable(star);
             NickNackPulsateAnimation();
@@ -1044,8 +1044,7 @@ public class TLCGameController : MonoBehaviour {
     }
     void AnimateStarIncrement()
     {
-        int count = tracingPoints.Count - 1;
-        Vector3 position = (Vector3)tracingPoints[count];
+        Vector3 position = (Vector3)tracingPoints[tracingPoints.Count - 1];
         position.z = -400.0f;
         AGGameState.AnimateStarFromPosition(position);
     }
