@@ -387,11 +387,10 @@ public class SHW_DS_GameController : MonoBehaviour
 	//Getting drawing position
     private Vector2 GetFillTexturePosition(Vector2 fingerPos, float width, float height)
     {
-        Vector3 v3 = GetWorldPos(fingerPos);
-        float num = width / 2f;
-        float num2 = height / 2f;
-        float num3 = 0.5f;
-        return new Vector2(Mathf.Round(((v3.x * num3) + num)), Mathf.Round(((v3.y * num3) + num2)));
+        Vector3 worldPos = GetWorldPos(fingerPos);
+        float halfWidth = width / 2f;
+        float halfHeight = height / 2f;
+        return new Vector2(Mathf.Round(((worldPos.x * 0.5f) + halfWidth)), Mathf.Round(((worldPos.y * 0.5f) + halfHeight)));
     }
 
     /// <summary>
@@ -417,7 +416,7 @@ public class SHW_DS_GameController : MonoBehaviour
     {
         // Anti-aliasing is a static setting on Drawing, so it is reset before every paint call in
         // case anything else changed it.
-        Drawing.NumSamples = (Samples) this.AntiAlias;
+        Drawing.NumSamples = this.AntiAlias;
         if (p2 == Vector2.zero)
         {
             p2 = p1;
@@ -432,7 +431,7 @@ public class SHW_DS_GameController : MonoBehaviour
     private void DS_DrawDot(Vector2 p1,int textureIndex)
 	{
         brushPaintingSFX_OnTap();
-        Drawing.NumSamples = (Samples) this.AntiAlias;
+        Drawing.NumSamples = this.AntiAlias;
         Texture2D ObjTexcture = (Texture2D)shape.renderer.materials[textureIndex].GetTexture("_MainTex");
         ObjTexcture = Drawing.Paint(p1, brush.width, currentColor, brush.hardness, ObjTexcture);
         ObjTexcture.Apply();
@@ -441,7 +440,7 @@ public class SHW_DS_GameController : MonoBehaviour
 	//Eraser method
     private void DS_Eraser(Vector2 p1, Vector2 p2,int textureIndex)
     {
-        Drawing.NumSamples = (Samples) this.AntiAlias;
+        Drawing.NumSamples = this.AntiAlias;
         if (p2 == Vector2.zero)
         {
             p2 = p1;
