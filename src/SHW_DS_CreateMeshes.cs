@@ -35,7 +35,7 @@ public class SHW_DS_CreateMeshes : MonoBehaviour {
 
         Texture2D texture_1 = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource(getPath)) as Texture2D;
 
-		renderer.materials[index].mainTexture = texture_1 as Texture;
+		renderer.materials[index].mainTexture = texture_1;
 	}
 	
 	public void reskin_cloneTexturesForShape(int index, string getPathForShape){
@@ -49,14 +49,14 @@ public class SHW_DS_CreateMeshes : MonoBehaviour {
         // The background texture is instantiated as a copy, while the shape texture below is
         // assigned directly.
         Texture2D texture_1 = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource(SHW_DS_Constants._NewSkinShapes + "drawing-bg")) as Texture2D;
-		renderer.materials[0].mainTexture = texture_1 as Texture;
+		renderer.materials[0].mainTexture = texture_1;
 		
 		renderer.materials[1] = new Material(Shader.Find("Unlit/Transparent"));
 		renderer.materials[1].shader = Shader.Find("Unlit/Transparent");
 		renderer.materials[1].name = "Mat_1";
 
         Texture2D texture_2 = LoadLocalGame.getAssetAccordingToAvailableResource(getPathForShape) as Texture2D;
-		renderer.materials[1].mainTexture = texture_2 as Texture;
+		renderer.materials[1].mainTexture = texture_2;
 	}
 	
 	void createMeshWithSize(string shapeName, string shapeName_Indexes, string colliderName, Vector3[] newVertices){
@@ -115,18 +115,18 @@ public class SHW_DS_CreateMeshes : MonoBehaviour {
 		
 		Debug.Log("ShapeObjName:"+shape.name);
 		if(colliderName == "BoxCollider"){
-			BoxCollider newBox = (BoxCollider)shape.gameObject.GetComponent<BoxCollider>();
+			BoxCollider newBox = shape.gameObject.GetComponent<BoxCollider>();
 			newBox.size = new Vector3(xSize, ySize, 1);
 			newBox.center = new Vector3(xCenter, yCenter, 0);
 		}
 		else if(colliderName == "CapsuleCollider"){
-			CapsuleCollider newCapsule = (CapsuleCollider)shape.gameObject.GetComponent<CapsuleCollider>();
+			CapsuleCollider newCapsule = shape.gameObject.GetComponent<CapsuleCollider>();
 			newCapsule.height = ySize;
 			// xSize is used as the capsule radius here, not its width.
 			newCapsule.radius = xSize;
 		}
 		else if(colliderName == "SphereCollider"){
-			SphereCollider newCircle = (SphereCollider)shape.gameObject.GetComponent<SphereCollider>();
+			SphereCollider newCircle = shape.gameObject.GetComponent<SphereCollider>();
 			newCircle.radius = radius;
 			if(shapeName == "Heart"){
 				// The Heart collider is pushed 300 units back in z; every other sphere stays at z
