@@ -44,7 +44,7 @@ public class SHW_DS_MainMenu : MonoBehaviour
 	{
 		if (scrollLayer != null)
 			return;
-		int hoagIndex = currentLevelPlayed;
+		int levelPlayed = currentLevelPlayed;
 		_shapesArray = shapesArray;
 		Vector2 startPointRow1 = new Vector2(180, 540);
 		Vector2 startPointRow2 = new Vector2(180, 360);
