@@ -85,16 +85,15 @@ public class SHW_JG_Menu : MonoBehaviour
 
 
         // Ceiling division, so 5 icons at 12 per page give (5+11)/12 = 1 page.
-        int TotalItems = (_shapesArray.Count + ITEMS_PER_COLUM - 1) / ITEMS_PER_COLUM;
+        int totalPages = (_shapesArray.Count + ITEMS_PER_COLUM - 1) / ITEMS_PER_COLUM;
 
         List<ICC_Page> pages = new List<ICC_Page>();
 
         bool completedCat = ISCategoryComplete;
 
-        for (int sceneNo = 0; sceneNo < TotalItems; sceneNo++)
+        for (int sceneNo = 0; sceneNo < totalPages; sceneNo++)
         {
-            // The literal 12 must stay equal to ITEMS_PER_COLUM, or pages skip or repeat icons.
-            int initialOffset = sceneNo * 12;
+            int initialOffset = sceneNo * ITEMS_PER_COLUM;
             int totalNumberInCurrentPage = (sceneNo + 1) * ITEMS_PER_COLUM;
             int horizontalIteratingPos = 0;
 
