@@ -177,20 +177,20 @@ public class SHW_JG_InterfaceObjects : SampleBase
 			GameObject obj = Instantiate (originalPrefab) as GameObject;
 			obj.SetShader("Transparent/Unlit");
 			
-			Vector3 posner;
+			Vector3 shapePosition;
 			if (i == 0)
 			{
-				posner = new Vector3(obj.renderer.bounds.extents.x, pos.y, 0);
+				shapePosition = new Vector3(obj.renderer.bounds.extents.x, pos.y, 0);
 			}
 			else
 			{
 				// Each piece sits at the previous edge plus half its own extent. With extents of
 				// 60, the first lands at x 60 and the second at 80 + 30 = 110.
-				posner = new Vector3(shapeWidth + obj.renderer.bounds.extents.x/2, pos.y, 0);
+				shapePosition = new Vector3(shapeWidth + obj.renderer.bounds.extents.x/2, pos.y, 0);
 			}
-			shapeWidth =  posner.x + (obj.renderer.bounds.extents.x/3);
+			shapeWidth =  shapePosition.x + (obj.renderer.bounds.extents.x/3);
 			obj.transform.parent = transform;
-			obj.transform.localPosition = posner;
+			obj.transform.localPosition = shapePosition;
 			obj.SetActive(true);
 			
 			Color objColor = obj.renderer.material.color;
