@@ -162,10 +162,9 @@ namespace AssemblyCSharp
         {
             ArrayList backgrounds = null;
             ArrayList shapesList = new ArrayList() { };
-            int x = LevelNumber;
 
-            matrixSelName = matrixName[x];
-            totalPiecesCount = matrixTotalPieces[x];
+            matrixSelName = matrixName[LevelNumber];
+            totalPiecesCount = matrixTotalPieces[LevelNumber];
 
             // Piece names are "1".."N". They also form the asset suffix, for example "2x3_4" for
             // the fourth piece of the 2x3 grid.
