@@ -18,7 +18,7 @@ public class SOQ_BubbleController:MonoBehaviour
 						// Every entry must be a boxed int, or this unboxing cast throws.
 						int noOfFishes = (int)bubblesData [i];
 
-						SOQ_Bubble bubble = new SOQ_Bubble (noOfFishes, (short)calculateFishType ());
+						SOQ_Bubble bubble = new SOQ_Bubble (noOfFishes, calculateFishType ());
 			
 						bubbles.Add (bubble);
 						Vector3 position=getBubblePosition(bubblesData.Count,i);
@@ -37,9 +37,9 @@ public class SOQ_BubbleController:MonoBehaviour
 		public static short calculateFishType()
 		{
 
-				int num = UnityEngine.Random.Range (0, 3);
+				int roll = UnityEngine.Random.Range (0, 3);
 				bool isAllFish  =true;
-				if(num==1){
+				if(roll==1){
 						isAllFish=false;
 				}else{
 						isAllFish=true;
