@@ -332,10 +332,10 @@ public class SOQ_Bubble:MonoBehaviour {
 								return new Vector3 (-83, -63, zPosition);
 			
 						case 6:
-								return new Vector3 (0, -63, 5);
+								return new Vector3 (0, -63, zPosition);
 			
 						case 7:
-								return new Vector3 (83, -63, 5);
+								return new Vector3 (83, -63, zPosition);
 			
 						}
 						break;
