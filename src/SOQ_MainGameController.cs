@@ -387,7 +387,7 @@ public class SOQ_MainGameController : MonoBehaviour
 				
 				// The first NoOfBusAtATime answers start on screen at once, with rows numbered
 				// from 1.
-				StartCoroutine(createBus((short)( i + 1), 0.0f,int.Parse(questionData.answers[(int)SOQ_SeaBus.TotalBussesAdded].ToString()) ));
+				StartCoroutine(createBus((short)( i + 1), 0.0f,int.Parse(questionData.answers[SOQ_SeaBus.TotalBussesAdded].ToString()) ));
 				numberStatus.IsNumberOnScreen = true;
 				SOQ_SeaBus.TotalBussesAdded++;
 			}
@@ -479,7 +479,7 @@ public class SOQ_MainGameController : MonoBehaviour
 		// Stops once every answer has had a bus; TotalBussesAdded indexes the next answer.
 		if(SOQ_SeaBus.TotalBussesAdded < questionData.answers.Count )
 		{
-		  StartCoroutine(createBus((short)busRowNo, 1f,int.Parse(questionData.answers[(int)SOQ_SeaBus.TotalBussesAdded].ToString()) ));
+		  StartCoroutine(createBus((short)busRowNo, 1f,int.Parse(questionData.answers[SOQ_SeaBus.TotalBussesAdded].ToString()) ));
 		  SOQ_SeaBus.TotalBussesAdded++;
 		}
 	}
