@@ -302,14 +302,14 @@ public class JWSK_MainLayer : MonoBehaviour
         // Monsters start at x = 18 and the spacing grows each time: x runs 18, 19.5, 22.5, 27, 33.
         // Each one is also placed one unit nearer in z, starting at -3, so later monsters draw in
         // front.
-        float j = 18f;
-        float a = 1.5f;
-        float m = -3f;
+        float x = 18f;
+        float spacing = 1.5f;
+        float z = -3f;
         foreach (GameObject monsters in MonstersRefArrayList)
         {
-            monsters.transform.position = new Vector3(j, (float)yPositionList[i], m);
-            m--;
-            j = j + a * (k + 1);
+            monsters.transform.position = new Vector3(x, (float)yPositionList[i], z);
+            z--;
+            x = x + spacing * (k + 1);
             k++;
             // The y positions are reused in a cycle; with 3 rows the indices go 0, 1, 2, 0, 1, and
             // so on.
