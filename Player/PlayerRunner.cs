@@ -16,9 +16,9 @@ public class PlayerRunner
 		public bool Online;
 	}
 
-	/// <summary>Runs when --online is given, before the scene loads (the configuration server's start).</summary>
 	static object defaultBuild;
 
+	/// <summary>Runs when --online is given, before the scene loads (the configuration server's start).</summary>
 	public static Action OnlineStart = () => WWW.proxy = new System.Net.WebProxy (ConfigurationServer.Start ());
 
 	public static PlayerRunner Start (Options options)
