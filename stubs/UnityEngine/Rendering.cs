@@ -106,8 +106,7 @@ namespace UnityEngine
 		public void CopyPropertiesFromMaterial (Material m) { foreach (KeyValuePair<string, object> p in m.properties) properties [p.Key] = p.Value; }
 		internal override Object CopyAsset ()
 		{
-			Material m = new Material (this);
-			return m;
+			return new Material (this);
 		}
 	}
 
