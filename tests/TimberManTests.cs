@@ -4,11 +4,6 @@ using Xunit;
 
 public class TimberManTests
 {
-	static float LowestPieceY ()
-	{
-		return EngineHost.SceneObjects ().Where (g => g.name.StartsWith ("WoodPiece")).Min (g => g.transform.position.y);
-	}
-
 	[Fact]
 	public void ChopsCountAndTheGameOverScreenKeepsTheBestScore ()
 	{
@@ -17,7 +12,6 @@ public class TimberManTests
 		// Before the handler registers at 0.25 s a tap does nothing.
 		run.Do ("tap 200 400", "wait 0.3");
 		Assert.Equal ("0", score.text);
-		float top = EngineHost.SceneObjects ().Where (g => g.name.StartsWith ("WoodPiece")).Max (g => g.transform.position.y);
 		string[] chop = run.Do ("tap 200 400", "wait 0.3");
 		Assert.Contains ("play timberman_chop on Player", chop);
 		Assert.Equal ("1", score.text);
